@@ -1,0 +1,6 @@
+/// <summary>
+/// Carries only the inherited nickname.
+/// </summary>
+public class GetRanksReq:Req
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Adds the device identifier to the nickname.
+/// </summary>
+public class GetRewardsReq:Req
+{
+    public string imei;
+}

@@ -1,0 +1,6 @@
+public class Player
+{
+    public int quality;
+    public int damage;
+    public int hp;
+}
