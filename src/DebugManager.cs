@@ -43,7 +43,7 @@ public class DebugManager : MonoBehaviour
             return true;
         }
         else
-            return map.difficulty == DifficultyType.Normal && map.index == 0;
+            return map.difficulty == MapDifficulty.Normal && map.index == 0;
     }
 
     public static bool IsOpenChapter()

@@ -161,7 +161,7 @@ public class ItemMap : ItemBasic
 	private void OpenAnimation()
 	{
 		effectLock.Play("Open");
-		UIManager.PlaySound(UIManager.SFX_Type.REPORT_FADE_IN);
+		UIManager.PlaySound(GameConst.SOUND_UI_LOCK_OPEN);
 		
 		if (onUnlock != null)
 		{
@@ -205,7 +205,7 @@ public class ItemMap : ItemBasic
 	private void OnButtonLock()
 	{
 		effectLock.Play("Close");
-		UIManager.PlaySound(UIManager.SFX_Type.REPORT_COLLAPSE);
+		UIManager.PlaySound(GameConst.SOUND_UI_LOCK_CLOSE);
 	}
 	
 	/// <summary>

@@ -68,7 +68,7 @@ public class ItemMapArea : ItemBasic
 	private void OpenAnimation()
 	{
 		animatorEffectLock.SetTrigger("Open");
-		UIManager.PlaySound(UIManager.SFX_Type.REPORT_FADE_IN);
+		UIManager.PlaySound(GameConst.SOUND_UI_LOCK_OPEN);
 		
 		// The lock object is hidden half a second later so the open trigger has time to play.
 		Invoke("HideLock", 0.5f);
@@ -82,7 +82,7 @@ public class ItemMapArea : ItemBasic
 	private void OnButtonLock()
 	{
 		animatorEffectLock.SetTrigger("Close");
-		UIManager.PlaySound(UIManager.SFX_Type.REPORT_COLLAPSE);
+		UIManager.PlaySound(GameConst.SOUND_UI_LOCK_CLOSE);
 	}
 	
 	// Get

@@ -32,19 +32,19 @@ public class ItemRankReward : ItemBasic
 		{
 		case 18:
 			equipment = new Equipment();
-			equipment.type = (int)Equipment.Type.PrimaryBody;
+			equipment.type = (int)EquipmentType.Armor;
 			equipment.index = 2;
 			textureIcon.mainTexture = ShowModelManager.GetTexture(equipment);
 			break;
 		case 19:
 			equipment = new Equipment();
-			equipment.type = (int)Equipment.Type.PrimaryBody;
+			equipment.type = (int)EquipmentType.Armor;
 			equipment.index = 0;
 			textureIcon.mainTexture = ShowModelManager.GetTexture(equipment);
 			break;
 		case 20:
 			equipment = new Equipment();
-			equipment.type = (int)Equipment.Type.PrimaryBody;
+			equipment.type = (int)EquipmentType.Armor;
 			equipment.index = 1;
 			textureIcon.mainTexture = ShowModelManager.GetTexture(equipment);
 			break;

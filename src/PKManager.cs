@@ -274,7 +274,7 @@ public class PKManager : MonoBehaviour
 
     private void ShowReviveCountdown()
     {
-        GameObject item = UIManager.GetInstance().LoadItem("Item_Revive_Countdown", GameUIManager.panelEffects);
+        GameObject item = UIManager.GetInstance().LoadItem("Item_Revive_Countdown", GameUIManager.panelEffects).gameObject;
         ItemReviveCountdown itemRC = item.GetComponent<ItemReviveCountdown>();
         itemRC.Init();
     }

@@ -332,7 +332,7 @@ public class PanelMap : PanelBasic {
                 //获得当前
                 Map map = SystemManager.GetPlayerData().maps[GameConst.chapterData[curChapterIndex][i]][(int)GameConst.currentDifficulty];
                 // The last flag marks the chapter's final mission row.
-                item.Init(map, SystemManager.IsMapAreaUnlock(curChapterIndex), i == levelCount - 1, OnSelectIcon, OnUnlockMap);
+                item.Init(map, SystemManager.IsMapAreaUnlock(curChapterIndex), i == levelCount - 1, (m, im) => OnSelectIcon(m, im), OnUnlockMap);
 
                 //计算下记录上一次的map
                 if (map.index == lastMapID) {

@@ -407,7 +407,7 @@ public class PanelShop : PanelBasic
     }
 
     private void OnEquip(bool isMain) {
-        GameConst.selectionType = isMain ? SelectionType.MainWeapon : SelectionType.AssistWeapon;
+        GameConst.selectionType = isMain ? SelectionType.MainWeapon : SelectionType.DeputyWeapon;
         EquipmentManager.Selected(selectedEquipment);
     }
 }

@@ -164,9 +164,9 @@ public class PanelUpgradeQuality : PanelBasic
 
         switch (equipment.type)
         {
-            case (int)TypeEnum.GunType.AK47:
-            case (int)TypeEnum.GunType.Barrett:
-            case (int)TypeEnum.GunType.MG:
+            case (int)EquipmentType.LightWeapon:
+            case (int)EquipmentType.Sniper:
+            case (int)EquipmentType.HeavyWeapon:
                 labelDamage.text = equipment.damage.ToString();
                 // Maximum values are computed for level index 59. The bullet count maximum simply
                 // repeats the current value.
@@ -183,7 +183,7 @@ public class PanelUpgradeQuality : PanelBasic
                 infoArmor.SetActive(false);
                 break;
             // Armor shows HP only. Types not listed here leave both info blocks as they were.
-            case (int)TypeEnum.ArmorType.PECH:
+            case (int)EquipmentType.Armor:
                 labelHP.text = equipment.addHp.ToString();
                 labelHPMax.text = EquipmentManager.GetArmorHP(equipment.index, 59).ToString();
 

@@ -389,7 +389,7 @@ public class PlayerController : MonoBehaviour
         if (itemCountdown == null)
         {
             itemCountdown = (ItemReloading)UIManager.GetInstance().LoadItem("Item_Grenade", GameUIManager.panelGameParent);
-            itemCountdown.Init(2.9f);
+            itemCountdown.Init(2.9f, null);
         }
     }
 

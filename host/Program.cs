@@ -1,0 +1,97 @@
+// The start: does the engine's part and no more. Loads the first scene and runs the frame loop,
+// taking one command a line from standard input (tap, type, wait, show, quit).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+
+public static class Program
+{
+	private const int FRAMES_AFTER_COMMAND = 5;
+
+	public static void Main()
+	{
+		Engine.LoadScene(GameConst.SCENE_NAME_INIT);
+		Engine.RunFrames(FRAMES_AFTER_COMMAND);
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			line = line.Trim();
+			if (line.Length == 0)
+			{
+				continue;
+			}
+			int space = line.IndexOf(' ');
+			string command = space < 0 ? line : line.Substring(0, space);
+			string argument = space < 0 ? string.Empty : line.Substring(space + 1).Trim();
+			if (command == "quit")
+			{
+				break;
+			}
+			Run(command, argument);
+			Engine.RunFrames(FRAMES_AFTER_COMMAND);
+		}
+	}
+
+	private static void Run(string command, string argument)
+	{
+		switch (command)
+		{
+		case "tap":
+			GameObject target = Engine.Find(argument);
+			if (target == null)
+			{
+				Console.WriteLine("no active object at " + argument);
+				return;
+			}
+			UICamera.Tap(target);
+			break;
+		case "type":
+			int equals = argument.IndexOf('=');
+			GameObject field = equals < 0 ? null : Engine.Find(argument.Substring(0, equals).Trim());
+			UIInput input = field == null ? null : field.GetComponent<UIInput>();
+			if (input == null)
+			{
+				Console.WriteLine("no input field at " + argument);
+				return;
+			}
+			input.value = argument.Substring(equals + 1).Trim();
+			break;
+		case "wait":
+			Engine.RunSeconds(float.Parse(argument, CultureInfo.InvariantCulture));
+			break;
+		case "show":
+			foreach (string text in Show())
+			{
+				Console.WriteLine(text);
+			}
+			break;
+		default:
+			Console.WriteLine("unknown command: " + command);
+			break;
+		}
+	}
+
+	/// <summary>
+	/// Every active label and sprite under the UI roots, one "path: text" line each.
+	/// </summary>
+	public static List<string> Show()
+	{
+		List<string> lines = new List<string>();
+		foreach (GameObject root in Engine.Roots)
+		{
+			foreach (UIRoot uiRoot in root.GetComponentsInChildren<UIRoot>(false))
+			{
+				foreach (UILabel label in uiRoot.GetComponentsInChildren<UILabel>(false))
+				{
+					lines.Add(Engine.GetPath(label.gameObject) + ": " + label.text);
+				}
+				foreach (UISprite sprite in uiRoot.GetComponentsInChildren<UISprite>(false))
+				{
+					lines.Add(Engine.GetPath(sprite.gameObject) + ": " + sprite.spriteName);
+				}
+			}
+		}
+		return lines;
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// First-time events reported to analytics by name.
+/// </summary>
+public enum FirstEventType
+{
+    EnterPK
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Campaign difficulties; the value indexes the per-difficulty tables (DIFFCULTY_COUNT = 3).
+/// </summary>
+public enum MapDifficulty
+{
+    Normal,
+    Hard,
+    Elite
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Other purchases reported to analytics by name.
+/// </summary>
+public enum OtherEventType
+{
+    Power
+}
