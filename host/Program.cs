@@ -73,7 +73,7 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Every active label and sprite under the UI roots, one "path: text" line each.
+	/// Every active label and sprite under the UI roots, one "path: text" line each, in hierarchy order.
 	/// </summary>
 	public static List<string> Show()
 	{
@@ -82,16 +82,31 @@ public static class Program
 		{
 			foreach (UIRoot uiRoot in root.GetComponentsInChildren<UIRoot>(false))
 			{
-				foreach (UILabel label in uiRoot.GetComponentsInChildren<UILabel>(false))
-				{
-					lines.Add(Engine.GetPath(label.gameObject) + ": " + label.text);
-				}
-				foreach (UISprite sprite in uiRoot.GetComponentsInChildren<UISprite>(false))
-				{
-					lines.Add(Engine.GetPath(sprite.gameObject) + ": " + sprite.spriteName);
-				}
+				Show(uiRoot.transform, lines);
 			}
 		}
 		return lines;
+	}
+
+	private static void Show(Transform transform, List<string> lines)
+	{
+		if (!transform.gameObject.activeInHierarchy)
+		{
+			return;
+		}
+		UILabel label = transform.GetComponent<UILabel>();
+		if (label != null)
+		{
+			lines.Add(Engine.GetPath(transform.gameObject) + ": " + label.text);
+		}
+		UISprite sprite = transform.GetComponent<UISprite>();
+		if (sprite != null)
+		{
+			lines.Add(Engine.GetPath(transform.gameObject) + ": " + sprite.spriteName);
+		}
+		foreach (Transform child in transform)
+		{
+			Show(child, lines);
+		}
 	}
 }

@@ -1,14 +1,21 @@
 using UnityEngine;
 
 /// <summary>
-/// Runs the tutorial: the step number is kept in the profile (100 when the guide is done), and the
-/// player's actions move it on.
+/// Runs the tutorial: the step number is kept in the profile (100 once the guide is done). A step
+/// is shown when the code continues it, and the player's action that the step asks for marks it
+/// done and moves to the next one.
 /// </summary>
 public class GuideManager : MonoBehaviour
 {
 	public const int GUIDE_FINISHED = 100;
 
+	private static GuideManager instance;
 	private static bool isGuiding;
+
+	void Awake()
+	{
+		instance = this;
+	}
 
 	public static int GetStep()
 	{
@@ -25,14 +32,27 @@ public class GuideManager : MonoBehaviour
 		return isGuiding;
 	}
 
+	/// <summary>
+	/// Shows the current step after the delay.
+	/// </summary>
 	public static void StepContinue(float delay = 0f)
 	{
-		throw new System.NotImplementedException();
+		instance.Invoke("ShowStep", delay);
 	}
 
+	/// <summary>
+	/// Ends the current step and, after the delay, shows the next one.
+	/// </summary>
 	public static void StepDone(float delay = 0f)
 	{
-		throw new System.NotImplementedException();
+		isGuiding = false;
+		SystemManager.GetPlayerData().guideStep++;
+		SystemManager.UpdatePlayerData();
+		StepContinue(delay);
+	}
+
+	private void ShowStep()
+	{
 	}
 
 	public static Equipment GetMainWeaponInGuide()

@@ -1,0 +1,62 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the game the way the start does: scenes loaded by the stand-in loop, taps on objects by
+/// path, profile saved in a folder of the test's own.
+/// </summary>
+public static class GameRun
+{
+	public static string NewDataPath()
+	{
+		string path = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(path);
+		return path;
+	}
+
+	/// <summary>
+	/// Starts the game from the Init scene with its profile in dataPath and taps the start screen.
+	/// </summary>
+	public static void StartToMainMenu(string dataPath)
+	{
+		Start(dataPath);
+		Engine.RunSeconds(3f);
+	}
+
+	/// <summary>
+	/// Starts the game from the Init scene and taps the start screen, leaving the loads running.
+	/// </summary>
+	public static void Start(string dataPath)
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
+		Engine.Reset();
+		MissionManager.onUpdateMission = null;
+		GameConst.hasGotGift = false;
+		SystemManager.GetHints();
+		Engine.LoadScene(GameConst.SCENE_NAME_INIT);
+		Engine.RunFrames(2);
+		Tap("Panel_Init/Buttons/Button_Any");
+	}
+
+	public static void Tap(string path)
+	{
+		GameObject target = Engine.Find(path);
+		Assert.True(target != null, "no active object at " + path);
+		UICamera.Tap(target);
+		Engine.RunFrames(3);
+	}
+
+	public static string Label(string path)
+	{
+		return Engine.Find(path).GetComponent<UILabel>().text;
+	}
+
+	public static bool IsShown(string path)
+	{
+		return Engine.Find(path) != null;
+	}
+}
