@@ -20,42 +20,11 @@ public class Messager
 	}
 
 	/// <summary>
-	/// Survival ranking.
-	/// </summary>
-	public void GetRanks(OnResponse<GetRanksResp> onResponse)
-	{
-		Send(new GetRanksReq(), onResponse);
-	}
-
-	/// <summary>
-	/// Survival rank rewards waiting for this device.
-	/// </summary>
-	public void GetRewards(string imei, OnResponse<GetRewardsResp> onResponse)
-	{
-		GetRewardsReq req = new GetRewardsReq();
-		req.imei = imei;
-		Send(req, onResponse);
-	}
-
-	/// <summary>
 	/// Waves survived and enemies killed in a survival run.
 	/// </summary>
 	public void UploadPoint(int waveCount, int killCount)
 	{
 		throw new NotImplementedException("no request class for the survival points (UploadPointReq) in src");
-	}
-
-	public void GetPKRanks(OnResponse<GetPKRanksResp> onResponse)
-	{
-		Send(new GetPKRanksReq(), onResponse);
-	}
-
-	/// <summary>
-	/// Sends the player's PK snapshot; the reply holds the opponents.
-	/// </summary>
-	public void UpdatePKData(UpdatePKDataReq req, OnResponse<UpdatePKDataResp> onResponse)
-	{
-		Send(req, onResponse);
 	}
 
 	/// <summary>
