@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One shop entry: picture, name and marks for locked, owned and equipped (props show how many
-/// are owned). It redraws whenever equipment data changes; a tap hands the equipment to the shop.
+/// are owned). It redraws whenever the profile changes; a tap hands the equipment to the shop.
 /// </summary>
 public class ItemShop : ItemBasic
 {
@@ -35,7 +35,6 @@ public class ItemShop : ItemBasic
 		spriteGot = GameTools.GetComponent<UISprite>(gameObject, SPRITE_GOT);
 		spriteEquipped = GameTools.GetComponent<UISprite>(gameObject, SPRITE_EQUIPPED);
 		EventDelegate.Add(GetComponent<UIButton>().onClick, OnButtonSelect);
-		SystemManager.GetInstance().onUpdateEquipments += Show;
 		SystemManager.GetInstance().onUpdatePlayerData += Show;
 	}
 
