@@ -7,8 +7,6 @@ using UnityEngine;
 /// </summary>
 public class GuideManager : MonoBehaviour
 {
-	public const int GUIDE_FINISHED = 100;
-
 	private static GuideManager instance;
 	private static bool isGuiding;
 

@@ -10,11 +10,6 @@ public class ShowModelManager : MonoBehaviour
 
 	private static string currentModelName;
 
-	public static string GetCurrentModelName()
-	{
-		return currentModelName;
-	}
-
 	public static void UpdateWeapon()
 	{
 		currentModelName = EquipmentManager.GetMainWeapon().modelName;
