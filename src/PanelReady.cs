@@ -9,6 +9,7 @@ public class PanelReady : PanelBasic
 {
 	private const string LABEL_NAME = "Info/Label_Name";
 	private const string LABEL_DIF = "Info/Label_Dif";
+	private const string LABEL_CONDITION = "Info/Label_Condition";
 	private const string LABEL_POWER = "Buttons/Button_Play/Label_Power";
 	private const string BUTTON_PLAY = "Buttons/Button_Play";
 	private const string PROP = "Props/Prop";
@@ -23,6 +24,7 @@ public class PanelReady : PanelBasic
 	private UILabel labelPower;
 	private UISprite spritePlay;
 	private UILabel[] labelCounts = new UILabel[3];
+	private UILabel[] labelConditions = new UILabel[3];
 
 	public override void DoInit()
 	{
@@ -34,6 +36,7 @@ public class PanelReady : PanelBasic
 		for (int i = 0; i < labelCounts.Length; i++)
 		{
 			labelCounts[i] = GameTools.GetComponent<UILabel>(gameObject, COUNT + (PropType)i);
+			labelConditions[i] = GameTools.GetComponent<UILabel>(gameObject, LABEL_CONDITION + i);
 		}
 		var buyProps = SystemManager.GetPlayerData().buyProps;
 		for (int i = 0; i < buyProps.Count; i++)
@@ -65,6 +68,8 @@ public class PanelReady : PanelBasic
 
 	private void ShowInfo()
 	{
+		// The level's targets are its three star conditions; the modes of their own have none.
+		string[] conditions = new string[labelConditions.Length];
 		switch (GameConst.mapType)
 		{
 		case MapType.Endless:
@@ -84,9 +89,14 @@ public class PanelReady : PanelBasic
 			if (map != null)
 			{
 				SetLabel(labelName, (map.chapter + 1) + "-" + (map.progress + 1) + " " + GameConst.mapData[map.index, 0]);
+				conditions = LevelConditionsManager.GetInfos(map.index);
 			}
 			SetLabel(labelDif, SystemManager.GetMapDifficultyText(GameConst.currentDifficulty));
 			break;
+		}
+		for (int i = 0; i < labelConditions.Length; i++)
+		{
+			SetLabel(labelConditions[i], conditions[i] ?? string.Empty);
 		}
 		SetLabel(labelPower, "x" + GetPowerCost());
 	}

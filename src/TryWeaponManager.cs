@@ -5,23 +5,39 @@ using UnityEngine;
 /// </summary>
 public class TryWeaponManager : MonoBehaviour
 {
+	/// <summary>
+	/// The weapon that the try maps lend is the main weapon of the weapon offer (SaleManager).
+	/// </summary>
+	private const int TRY_WEAPON_INDEX = 4;
+
+	/// <summary>
+	/// A trial is on in a try map while the lent weapon is not owned yet.
+	/// </summary>
 	public static bool IsTry()
 	{
-		throw new System.NotImplementedException();
+		return IsInTryMap() && !GetWeapon().isGot;
 	}
 
 	public static bool IsInTryMap()
 	{
-		throw new System.NotImplementedException();
+		return GameConst.mapType == MapType.Try;
 	}
 
 	public static Equipment GetWeapon()
 	{
-		throw new System.NotImplementedException();
+		return EquipmentManager.GetWeapon(TRY_WEAPON_INDEX);
 	}
 
+	/// <summary>
+	/// Counts a finished try level and offers the weapon it lent.
+	/// </summary>
 	public static void StepDone()
 	{
-		throw new System.NotImplementedException();
+		SystemManager.GetPlayerData().tryWeaponStep++;
+		SystemManager.UpdatePlayerData();
+		if (!GetWeapon().isGot)
+		{
+			SaleManager.ShowGuideTryWeapon();
+		}
 	}
 }
