@@ -12,9 +12,7 @@ public class ItemMission : ItemBasic
 	private const string LABEL_TITLE = "Label_Title";
 	private const string LABEL_INFO = "Label_Info";
 	private const string LABEL_PROGRESS = "Label_Progress";
-	private const string REWARD = "Rewards/Reward";
-	private const string SPRITE_ICON = "/Sprite_Icon";
-	private const string LABEL_COUNT = "/Label_Count";
+	private const string REWARDS = "Rewards";
 	private const string BUTTON_GET = "Button_Get";
 	private const string BUTTON_GO = "Button_Go";
 	private const string SPRITE_DONE = "Sprite_Done";
@@ -22,9 +20,7 @@ public class ItemMission : ItemBasic
 	private UILabel labelTitle;
 	private UILabel labelInfo;
 	private UILabel labelProgress;
-	private GameObject[] rewards = new GameObject[REWARD_COUNT];
-	private UISprite[] rewardIcons = new UISprite[REWARD_COUNT];
-	private UILabel[] rewardCounts = new UILabel[REWARD_COUNT];
+	private ItemMissionIcon[] rewards = new ItemMissionIcon[REWARD_COUNT];
 	private GameObject buttonGet;
 	private GameObject buttonGo;
 	private GameObject spriteDone;
@@ -37,11 +33,11 @@ public class ItemMission : ItemBasic
 		labelTitle = GameTools.GetComponent<UILabel>(gameObject, LABEL_TITLE);
 		labelInfo = GameTools.GetComponent<UILabel>(gameObject, LABEL_INFO);
 		labelProgress = GameTools.GetComponent<UILabel>(gameObject, LABEL_PROGRESS);
+		GameObject rewardParent = GameTools.GetGameObject(gameObject, REWARDS);
 		for (int i = 0; i < REWARD_COUNT; i++)
 		{
-			rewards[i] = GameTools.GetGameObject(gameObject, REWARD + i);
-			rewardIcons[i] = GameTools.GetComponent<UISprite>(gameObject, REWARD + i + SPRITE_ICON);
-			rewardCounts[i] = GameTools.GetComponent<UILabel>(gameObject, REWARD + i + LABEL_COUNT);
+			rewards[i] = (ItemMissionIcon)UIManager.GetInstance().LoadItem(GameConst.ITEM_MISSION_ICON, rewardParent);
+			rewards[i].name = GameTools.IndexToName(i);
 		}
 		buttonGet = GameTools.GetGameObject(gameObject, BUTTON_GET);
 		buttonGo = GameTools.GetGameObject(gameObject, BUTTON_GO);
@@ -80,11 +76,10 @@ public class ItemMission : ItemBasic
 		for (int i = 0; i < REWARD_COUNT; i++)
 		{
 			bool hasReward = i < mission.rewards.Count;
-			rewards[i].SetActive(hasReward);
+			rewards[i].gameObject.SetActive(hasReward);
 			if (hasReward)
 			{
-				SetSpriteName(rewardIcons[i], "Item_" + mission.rewards[i].type);
-				SetLabel(rewardCounts[i], "x" + mission.rewards[i].count);
+				rewards[i].Init(mission.rewards[i]);
 			}
 		}
 

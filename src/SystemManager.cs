@@ -35,6 +35,7 @@ public class SystemManager : MonoBehaviour
 		instance = this;
 		DontDestroyOnLoad(gameObject);
 		LoadPlayerData();
+		UpdateSound();
 	}
 
 	/// <summary>
@@ -188,6 +189,14 @@ public class SystemManager : MonoBehaviour
 	public static void UpdateSale()
 	{
 		UpdatePlayerData();
+	}
+
+	/// <summary>
+	/// Sound on or off as the profile says (DebugManager's mute switch wins).
+	/// </summary>
+	public static void UpdateSound()
+	{
+		AudioListener.volume = DebugManager.GetSoundValue(GetPlayerData().soundValue);
 	}
 
 	public static void UpdateMapData()

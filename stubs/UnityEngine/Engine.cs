@@ -73,6 +73,7 @@ namespace UnityEngine
 			Input.touches = new Touch[0];
 			Random.Reset();
 			UIToggle.ResetAll(); UIButton.current = null; UICamera.ResetAll();
+			AudioListener.volume = 1f;
 		}
 
 		public static void RunSeconds(float seconds) => RunFrames((int)Math.Ceiling(seconds / FrameStep - 1e-4));

@@ -215,4 +215,10 @@ namespace UnityEngine
 		public static Color color = Color.white;
 		public static void DrawTexture(Rect position, Texture image) { }
 	}
+
+	/// <summary>The listener's master volume: 0 silences every source, 1 is full.</summary>
+	public class AudioListener : Behaviour
+	{
+		public static float volume = 1f;
+	}
 }

@@ -178,6 +178,8 @@ public class StartTests
 		Assert.True(timeLine.isNewDay);
 		Assert.False(timeLine.isGotGift);
 		Assert.Equal(1, timeLine.day);
+		// The grenade taken yesterday finished a mission; the new day's missions start over.
+		Assert.False(MissionManager.GetMission(MissionType.GetGrenade).isFinish);
 		Assert.True(GameRun.IsShown("Popup_Gift(Clone)/Button_Get"));
 		Assert.True(GameRun.IsShown(TOP + "Button_Sign/NotifyIcon"));
 	}
