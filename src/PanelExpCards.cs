@@ -65,7 +65,7 @@ public class PanelExpCards : PanelBasic
 	{
 		if (this.spriteExpCard == null)
 		{
-			this.spriteExpCard = GameTools.GetComponent<UISprite>(base.gameObject, "Item_ExpCard");
+			this.spriteExpCard = GameTools.GetComponent<UISprite>(base.gameObject, "Items/Items/Item_ExpCard(Clone)");
 		}
 		return this.spriteExpCard;
 	}

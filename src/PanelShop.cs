@@ -361,9 +361,13 @@ public class PanelShop : PanelBasic
         toggleSniper.transform.FindChild("Checkmark").gameObject.SetActive(toggleSniper.value);
         toggleArmor.transform.FindChild("Checkmark").gameObject.SetActive(toggleArmor.value);
         toggleProp.transform.FindChild("Checkmark").gameObject.SetActive(toggleProp.value);
-        // Switching tabs always selects the first item of the new grid, or clears the info area
-        // when the grid is empty.
-        GetFirstEquipment();
+        // Switching tabs selects the first item of the new grid, or clears the info area when the
+        // grid is empty; an item already shown on this tab (one DoShow was asked for before the
+        // toggles started) stays.
+        if (selectedEquipment == null || !GetRoot(selectedEquipment).activeSelf)
+        {
+            GetFirstEquipment();
+        }
     }
 
     private void OnSelect(Equipment equipment) {
