@@ -1,5 +1,5 @@
 // The start: does the engine's part and no more. Loads the first scene and runs the frame loop,
-// taking one command a line from standard input (tap, type, wait, show, quit).
+// taking one command a line from standard input (tap, press, release, drag, type, wait, show, quit).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -8,6 +8,7 @@ using UnityEngine;
 public static class Program
 {
 	private const int FRAMES_AFTER_COMMAND = 5;
+	private const int DRAG_FRAMES = 10;
 
 	public static void Main()
 	{
@@ -57,6 +58,20 @@ public static class Program
 			}
 			input.value = argument.Substring(equals + 1).Trim();
 			break;
+		case "drag":
+			float[] p = Array.ConvertAll(argument.Split(' ', StringSplitOptions.RemoveEmptyEntries), v => float.Parse(v, CultureInfo.InvariantCulture));
+			Input.Drag(new Vector2(p[0], p[1]), new Vector2(p[2], p[3]), DRAG_FRAMES);
+			break;
+		case "press":
+		case "release":
+			GameObject pressed = Engine.Find(argument);
+			if (pressed == null)
+			{
+				Console.WriteLine("no active object at " + argument);
+				return;
+			}
+			UICamera.Press(pressed, command == "press");
+			break;
 		case "wait":
 			Engine.RunSeconds(float.Parse(argument, CultureInfo.InvariantCulture));
 			break;
@@ -73,7 +88,7 @@ public static class Program
 	}
 
 	/// <summary>
-	/// Every active label and sprite under the UI roots, one "path: text" line each, in hierarchy order.
+	/// Every active label, slider and sprite under the UI roots, one "path: text" line each, in hierarchy order.
 	/// </summary>
 	public static List<string> Show()
 	{
@@ -98,6 +113,11 @@ public static class Program
 		if (label != null)
 		{
 			lines.Add(Engine.GetPath(transform.gameObject) + ": " + label.text);
+		}
+		UISlider slider = transform.GetComponent<UISlider>();
+		if (slider != null)
+		{
+			lines.Add(Engine.GetPath(transform.gameObject) + ": " + slider.value.ToString("0.##", CultureInfo.InvariantCulture));
 		}
 		UISprite sprite = transform.GetComponent<UISprite>();
 		if (sprite != null)

@@ -2,12 +2,32 @@ using UnityEngine;
 
 /// <summary>
 /// On every collider that takes damage (enemy head and body, player body, oil barrel): receives a hit
-/// and passes its damage on to the owner.
+/// and passes its damage on to the owner: the player's shots to the Enemy above it (isHead on the
+/// head collider), the enemies' shots to the PlayerBody beside it.
 /// </summary>
 public class AS_BulletHiter : MonoBehaviour
 {
+    public bool isHead;
+
     public void OnHit(Ray ray, RaycastHit hit, float damage, bool isCritical, bool isPlayer)
     {
-        throw new System.NotImplementedException();
+        if (!isPlayer)
+        {
+            PlayerBody body = GetComponent<PlayerBody>();
+            if (body != null)
+            {
+                body.ApplyDamage(damage);
+            }
+            return;
+        }
+        for (Transform t = transform; t != null; t = t.parent)
+        {
+            Enemy enemy = t.GetComponent<Enemy>();
+            if (enemy != null)
+            {
+                enemy.ApplyDamage(damage, isCritical, isHead);
+                return;
+            }
+        }
     }
 }

@@ -39,7 +39,7 @@ public class MessageHint : MessageBasic
 		UIManager.PlaySound(GameConst.SOUND_UI_GET_ITEM);
 	}
 
-	private static string GetSpriteName(HintType type)
+	public static string GetSpriteName(HintType type)
 	{
 		switch (type)
 		{

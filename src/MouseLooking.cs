@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Mouse-driven view turning; a stun kicks the view up (SelfDamageView).
+/// Mouse-driven view turning; a stun kicks the view up (SelfDamageView), through the player's aim.
 /// </summary>
 public class MouseLooking : MonoBehaviour
 {
     public void Stun(float val)
     {
-        throw new System.NotImplementedException();
+        PlayerManager.GetInstance().Stun(val);
     }
 }

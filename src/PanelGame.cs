@@ -8,6 +8,7 @@ public class PanelGame : PanelBasic
 {
 	private const string LABEL_TIME = "Label_Time";
 	private const string LABEL_BULLET_COUNT = "Label_BulletCount";
+	private const string LABEL_WAVE = "Label_Wave";
 	private const string SLIDER_HP = "Slider_HP";
 	private const string FRONT_SIGHT = "Sprite_FrontSight";
 	private const string FRONT_SIGHT_CIRCLE = "Sprite_FrontSightCircle";
@@ -27,6 +28,7 @@ public class PanelGame : PanelBasic
 
 	private UILabel labelTime;
 	private UILabel labelBulletCount;
+	private UILabel labelWave;
 	private UISlider sliderHP;
 	private GameObject frontSight;
 	private GameObject frontSightCircle;
@@ -38,11 +40,15 @@ public class PanelGame : PanelBasic
 	private GameObject buttonSwitch;
 	private GameObject buttonScope;
 	private int hitViewCount;
+	private ItemKillCount itemKillCount;
+	private int killCount;
+	private bool isFiring;
 
 	public override void DoInit()
 	{
 		labelTime = GameTools.GetComponent<UILabel>(gameObject, LABEL_TIME);
 		labelBulletCount = GameTools.GetComponent<UILabel>(gameObject, LABEL_BULLET_COUNT);
+		labelWave = GameTools.GetComponent<UILabel>(gameObject, LABEL_WAVE);
 		sliderHP = GameTools.GetComponent<UISlider>(gameObject, SLIDER_HP);
 		frontSight = GameTools.GetGameObject(gameObject, FRONT_SIGHT);
 		frontSightCircle = GameTools.GetGameObject(gameObject, FRONT_SIGHT_CIRCLE);
@@ -57,6 +63,7 @@ public class PanelGame : PanelBasic
 		GameTools.SetButton(gameObject, BUTTON_LEFT, OnButtonLeft);
 		GameTools.SetButton(gameObject, BUTTON_RIGHT, OnButtonRight);
 		GameTools.SetButton(gameObject, BUTTON_FIRE, OnButtonFire);
+		UIEventListener.Get(GameTools.GetGameObject(gameObject, BUTTON_FIRE)).onPress = OnPressFire;
 		GameTools.SetButton(gameObject, BUTTON_RELOAD, OnButtonReload);
 		GameTools.SetButton(gameObject, BUTTON_SWITCH, OnButtonSwitch);
 		GameTools.SetButton(gameObject, BUTTON_SQUAT, OnButtonSquat);
@@ -69,6 +76,7 @@ public class PanelGame : PanelBasic
 		ShowFrontSightCircle(true);
 		ShowNoBullets(false);
 		UseTouch(true);
+		EnemyManager.onCreateEnemy = UpdateWave;
 	}
 
 	/// <summary>
@@ -120,6 +128,34 @@ public class PanelGame : PanelBasic
 	public void UpdateTime(int time)
 	{
 		SetLabel(labelTime, (time / 60).ToString("00") + ":" + (time % 60).ToString("00"));
+	}
+
+	/// <summary>
+	/// After each wave comes, e.g. "Wave 1/2".
+	/// </summary>
+	private void UpdateWave()
+	{
+		SetLabel(labelWave, "Wave " + GameConst.waveIndex + "/" + GameConst.WaveCount);
+	}
+
+	/// <summary>
+	/// Kills in a row, each within Item_KillCount's time of the last; the best run counts for the
+	/// level's multi-kill condition.
+	/// </summary>
+	public void ShowKill(bool isHeadshot)
+	{
+		killCount++;
+		StatisticsManager.AddKillMaxCount(killCount);
+		if (itemKillCount == null)
+		{
+			itemKillCount = (ItemKillCount)UIManager.GetInstance().LoadItem(GameConst.ITEM_KILL_COUNT, gameObject);
+		}
+		itemKillCount.Init(killCount, isHeadshot, OnKillCountReset);
+	}
+
+	private void OnKillCountReset()
+	{
+		killCount = 0;
 	}
 
 	public void UpdateBulletCount(string text)
@@ -180,6 +216,27 @@ public class PanelGame : PanelBasic
 	{
 		PlayerManager.GetInstance().Shoot();
 		PlayerManager.GetInstance().StopShoot();
+	}
+
+	/// <summary>
+	/// Held down, the fire button shoots at the gun's rate (PlayerManager.Shoot each frame); released,
+	/// it stops.
+	/// </summary>
+	private void OnPressFire(GameObject button, bool isPressed)
+	{
+		isFiring = isPressed;
+		if (!isPressed)
+		{
+			PlayerManager.GetInstance().StopShoot();
+		}
+	}
+
+	void Update()
+	{
+		if (isFiring)
+		{
+			PlayerManager.GetInstance().Shoot();
+		}
 	}
 
 	private void OnButtonReload()

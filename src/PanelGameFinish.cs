@@ -276,6 +276,11 @@ public class PanelGameFinish : MonoBehaviour
 
 			// The pass flag and map data are saved before the gift popup opens.
 			GameConst.currentMap.isPass = true;
+			// The next map of this difficulty opens with the pass.
+			if (GameConst.currentMap.index + 1 < GameConst.MAP_LEVEL_COUNT)
+			{
+				SystemManager.GetPlayerData().maps[GameConst.currentMap.index + 1][(int)GameConst.currentMap.difficulty].isOpen = true;
+			}
 			SystemManager.UpdateMapData();
 
 			// Waits 1 s after the last star before the level gift opens, e.g. 2.5 s when all three

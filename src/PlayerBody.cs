@@ -105,6 +105,7 @@ public class PlayerBody : MonoBehaviour
     {
         GameConst.isInvincible = true;
         PlayerManager.Invincible();
+        ((ItemReviveCountdown)UIManager.GetInstance().LoadItem(GameConst.ITEM_REVIVE_COUNTDOWN, GameUIManager.panelEffects)).Init();
         //3秒后恢复无敌状态为false。
         Invoke("CancelInvincible_Invoke", 3f);
     }

@@ -3,10 +3,14 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Spawns enemies of each wave at its destinations (children Destination0, Destination1, … numbered
-/// without gaps), made stronger by the multiples EnemyManager passes.
+/// without gaps), made stronger by the multiples EnemyManager passes. Wave i brings
+/// WaveEnemyCounts[i] enemies of the kind WaveEnemyTypes[i] (GameConst.ENEMY_TYPE_*).
 /// </summary>
 public class Spawner : MonoBehaviour
 {
+    public int[] WaveEnemyTypes = new int[0];
+    public int[] WaveEnemyCounts = new int[0];
+
     private List<Destination> destinations = new List<Destination>();
 
     private void Awake()
@@ -27,8 +31,26 @@ public class Spawner : MonoBehaviour
         return destinations;
     }
 
+    /// <summary>
+    /// Each enemy starts at the spawner and walks to the first destination nobody holds; when all
+    /// are held the rest of the wave stays away.
+    /// </summary>
     public void CreateEnemies(int waveIndex, int hpMultiple, int damageMultiple)
     {
-        throw new System.NotImplementedException();
+        if (waveIndex >= WaveEnemyTypes.Length)
+        {
+            return;
+        }
+        for (int i = 0; i < WaveEnemyCounts[waveIndex]; i++)
+        {
+            Destination destination = destinations.Find(d => d.currentEnemy == null);
+            if (destination == null)
+            {
+                break;
+            }
+            GameObject enemy = EnemyManager.GetInstance().LoadEnemy(WaveEnemyTypes[waveIndex]);
+            enemy.transform.position = transform.position;
+            enemy.GetComponent<Enemy>().Init(destination, hpMultiple, damageMultiple);
+        }
     }
 }

@@ -171,4 +171,23 @@ public class UICamera : MonoBehaviour
 			else Engine.Send(c, "OnClick");
 		}
 	}
+
+	/// <summary>A finger put down on the object (true) or lifted (false): OnPress to the scripts on it, as in Tap, and no click.</summary>
+	public static void Press(GameObject go, bool pressed)
+	{
+		if (!go || !go.activeInHierarchy) return;
+		foreach (Component c in go.GetComponents<MonoBehaviour>())
+			Engine.Send(c, "OnPress", pressed);
+	}
+}
+
+/// <summary>NGUI's per-object event hook: a script on the object that hands its OnPress to onPress.</summary>
+public class UIEventListener : MonoBehaviour
+{
+	public delegate void BoolDelegate(GameObject go, bool state);
+	public BoolDelegate onPress;
+
+	public static UIEventListener Get(GameObject go) => go.GetComponent<UIEventListener>() ?? go.AddComponent<UIEventListener>();
+
+	void OnPress(bool isPressed) => onPress?.Invoke(gameObject, isPressed);
 }

@@ -57,7 +57,7 @@ namespace UnityEngine
 
 		static void PerformLoad(string name)
 		{
-			string file = Path.Combine(AssetsPath, "Scenes", name + ".txt");
+			string file = AssetFile("Scenes", name);
 			if (!File.Exists(file)) { Debug.LogError("Level '" + name + "' couldn't be loaded (no " + file + ")."); return; }
 			Blueprint scene = Blueprint.Parse(file, true);
 			foreach (GameObject r in roots.ToArray())
@@ -69,10 +69,18 @@ namespace UnityEngine
 				if (!r.destroyed && r.activeInHierarchy) Activate(r);
 		}
 
+		/// <summary>Assets/FOLDER/NAME.txt, else the same file under the folder named by GAME_ASSETS (level test data).</summary>
+		static string AssetFile(string folder, string name)
+		{
+			string file = Path.Combine(AssetsPath, folder, name + ".txt");
+			string extra = Environment.GetEnvironmentVariable("GAME_ASSETS");
+			return File.Exists(file) || string.IsNullOrEmpty(extra) ? file : Path.Combine(extra, folder, name + ".txt");
+		}
+
 		internal static GameObject LoadResource(string path)
 		{
 			if (resourceCache.TryGetValue(path, out GameObject cached) && cached != null) return cached;
-			string file = Path.Combine(AssetsPath, "Resources", path + ".txt");
+			string file = AssetFile("Resources", path);
 			if (!File.Exists(file)) return null;
 			Blueprint bp = Blueprint.Parse(file, false);
 			string rootName = path.Substring(path.LastIndexOf('/') + 1);

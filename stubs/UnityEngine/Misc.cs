@@ -161,6 +161,19 @@ namespace UnityEngine
 		public static Touch[] touches = new Touch[0];
 		public static int touchCount => touches.Length;
 		public static Touch GetTouch(int index) => touches[index];
+
+		/// <summary>One finger put down at from, moved in a straight line to to over the given frames, and lifted: one touch phase a frame.</summary>
+		public static void Drag(Vector2 from, Vector2 to, int frames)
+		{
+			for (int i = 0; i <= frames + 1; i++)
+			{
+				float t = Mathf.Clamp01((float)i / frames);
+				Vector2 p = new Vector2(from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t);
+				touches = new[] { new Touch { position = p, phase = i == 0 ? TouchPhase.Began : i > frames ? TouchPhase.Ended : TouchPhase.Moved } };
+				Engine.RunFrames(1);
+			}
+			touches = new Touch[0];
+		}
 	}
 
 	public static class SleepTimeout

@@ -11,6 +11,16 @@ using Xunit;
 /// </summary>
 public static class GameRun
 {
+	/// <summary>
+	/// The project's Assets, and the test level beside the tests (GAME_ASSETS), as the host reads them.
+	/// </summary>
+	static GameRun()
+	{
+		string root = Path.GetFullPath(Path.Combine(AppContext.BaseDirectory, "../../../../.."));
+		Engine.AssetsPath = Path.Combine(root, "Assets");
+		Environment.SetEnvironmentVariable("GAME_ASSETS", Path.Combine(root, "tests/Game.Tests/Assets"));
+	}
+
 	public static string NewDataPath()
 	{
 		string path = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
