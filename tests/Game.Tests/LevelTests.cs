@@ -1,19 +1,25 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 20, 21, 23 and 24: campaign level 1-1 (the test level under Assets/), started as Play on
-// Ready starts it.
+// Jobs 20, 21, 23 and 24: campaign level 1-1 (the test level under Assets/: two waves of a
+// private and a sniper), started as Play on Ready starts it.
 public class LevelTests
 {
-	private const string HUD = "GameUIManager(Clone)/UI Root/Panel_Game/";
+	private const string UI = "GameUIManager(Clone)/UI Root/";
+	private const string HUD = UI + "Panel_Game/";
+	private const string FIRE = HUD + "Buttons/Button_Fire";
+	private const string WIN = UI + "Panel_GameFinish/Win/";
 
 	/// <summary>
-	/// Map 1-1 chosen as the map panel chooses it, then loaded behind the loading panel as Play does.
+	/// Map 1-1 chosen as the map panel chooses it, then loaded behind the loading panel as Play
+	/// does. Below guide step 18 the player's HP never falls under 50.
 	/// </summary>
-	private static void PlayLevel(int guideStep = 100)
+	private static string PlayLevel(int guideStep = 100)
 	{
-		GameRun.StartToMainMenu(GameRun.NewDataPath());
+		string dataPath = GameRun.NewDataPath();
+		GameRun.StartToMainMenu(dataPath);
 		SystemManager.GetPlayerData().guideStep = guideStep;
 		Map map = SystemManager.GetPlayerData().maps[0][(int)MapDifficulty.Normal];
 		GameConst.currentDifficulty = MapDifficulty.Normal;
@@ -22,23 +28,83 @@ public class LevelTests
 		GameConst.levelID = map.index + 1;
 		SystemManager.LoadScene(GameConst.mapData[map.index, 2], false);
 		Engine.RunSeconds(1f);
+		return dataPath;
 	}
 
-	private static Enemy[] Enemies()
+	/// <summary>
+	/// The fire button held down while the auto-aim turns the gun from enemy to enemy.
+	/// </summary>
+	private static void HoldFire(float seconds)
 	{
-		return Enemy.GetEnemies().ToArray();
+		UICamera.Press(Engine.Find(FIRE), true);
+		Engine.RunSeconds(seconds);
+		UICamera.Press(Engine.Find(FIRE), false);
+	}
+
+	/// <summary>
+	/// Up from cover, the auto-aim on the nearest body, then one round into it and one into its
+	/// head, aimed there by a drag.
+	/// </summary>
+	private static void ShootBodyThenHead()
+	{
+		Engine.RunSeconds(3f);
+		GunHandler.GetInstance().GetCurrentGun().CriticleHit = 0;
+		GameRun.Tap(FIRE);
+		Engine.RunSeconds(1f);
+		GameRun.Tap(FIRE);
+		Engine.RunSeconds(0.5f);
+		Input.Drag(new Vector2(640, 300), new Vector2(640, 320), 5);
+		GameRun.Tap(FIRE);
+	}
+
+	private static int[] Damages()
+	{
+		return Engine.Find(UI + "Panel_Effects").GetComponentsInChildren<ItemDamage>()
+			.Select(d => int.Parse(d.transform.FindChild("ParentLabel/Label_Damage").GetComponent<UILabel>().text)).ToArray();
+	}
+
+	private static void WinLevel()
+	{
+		ShootBodyThenHead();
+		HoldFire(12f);
+		Assert.True(GameRun.IsShown(WIN + "Button_Any"));
 	}
 
 	[Fact]
-	public void AWaveSpawnsActsAndTheNextFollowsWhenItDies()
+	public void AWaveSpawnsAndTheNextFollowsWhenItDies()
 	{
-		PlayLevel();
+		PlayLevel(0);
 		Assert.Equal("01", Application.loadedLevelName);
 		Assert.Equal("25/25", GameRun.Label(HUD + "Label_BulletCount"));
 		Assert.Equal("Wave 1/2", GameRun.Label(HUD + "Label_Wave"));
-		Assert.Equal(2, Enemies().Length);
-		Engine.RunSeconds(5f);
-		Assert.Equal("00:05", GameRun.Label(HUD + "Label_Time"));
+		Assert.Equal(new[] { 0, 1 }, Enemy.GetEnemies().Select(e => e.enemyType));
+		Engine.RunSeconds(3f);
+		Assert.Equal("00:03", GameRun.Label(HUD + "Label_Time"));
+		Assert.All(Enemy.GetEnemies(), e => Assert.Equal(20f, e.transform.position.z));
+		UICamera.Press(Engine.Find(FIRE), true);
+		while (StatisticsManager.GetEnemyCount() < 2)
+		{
+			Engine.RunFrames(1);
+		}
+		Assert.Equal("Wave 2/2", GameRun.Label(HUD + "Label_Wave"));
+		Assert.Equal(2, Enemy.GetEnemies().Count);
+		Assert.Equal(2, StatisticsManager.GetEnemyCount());
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AHeadShotDoesThreeTimesTheBodyShotsDamage()
+	{
+		PlayLevel();
+		ShootBodyThenHead();
+		int[] damages = Damages();
+		Assert.InRange(damages[0], 90, 109);
+		Assert.InRange(damages[1], 290, 309);
+		Assert.Equal("23/25", GameRun.Label(HUD + "Label_BulletCount"));
+		Assert.Equal(new[] { "Hit_Shot", "Hit_Headshot" }, Engine.Find(UI + "Panel_Effects").GetComponentsInChildren<ItemHit>()
+			.Select(h => h.transform.FindChild("Sprite_Text").GetComponent<UISprite>().spriteName));
+		Assert.Equal(1, StatisticsManager.GetHeadShotCount());
+		Assert.Equal("1", GameRun.Label(HUD + "Item_KillCount(Clone)/Label_Count"));
+		Assert.Single(Enemy.GetEnemies());
 	}
 }
