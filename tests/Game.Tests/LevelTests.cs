@@ -57,6 +57,19 @@ public class LevelTests
 		GameRun.Tap(FIRE);
 	}
 
+	private static void RunUntilShown(string path)
+	{
+		for (int i = 0; i < 3000 && !GameRun.IsShown(path); i++)
+		{
+			Engine.RunFrames(1);
+		}
+	}
+
+	private static float HP()
+	{
+		return Engine.Find(HUD + "Slider_HP").GetComponent<UISlider>().value;
+	}
+
 	private static int[] Damages()
 	{
 		return Engine.Find(UI + "Panel_Effects").GetComponentsInChildren<ItemDamage>()
@@ -106,5 +119,33 @@ public class LevelTests
 		Assert.Equal(1, StatisticsManager.GetHeadShotCount());
 		Assert.Equal("1", GameRun.Label(HUD + "Item_KillCount(Clone)/Label_Count"));
 		Assert.Single(Enemy.GetEnemies());
+	}
+
+	[Fact]
+	public void ThePlayerIsHitRevivesForGemsAndThenLosesWithoutRewards()
+	{
+		PlayLevel();
+		Engine.RunSeconds(6f);
+		Assert.InRange(HP(), 0.01f, 0.99f);
+		Assert.True(GameRun.IsShown(UI + "Panel_Effects/ItemHiView(Clone)"));
+		const string REVIVAL = UI + "Panel_Effects/Message_Revival(Clone)/";
+		RunUntilShown(REVIVAL + "Button_Accept");
+		Assert.Equal(0f, Time.timeScale);
+		int gems = SystemManager.GetGemCount(), coins = SystemManager.GetCoinCount();
+		GameRun.Tap(REVIVAL + "Button_Accept");
+		Assert.Equal(gems - GameConst.REVIVAL_PRICE, SystemManager.GetGemCount());
+		Assert.Equal(1f, HP());
+		Assert.True(GameConst.isInvincible);
+		Assert.True(GameRun.IsShown(UI + "Panel_Effects/Item_Revive_Countdown(Clone)"));
+		Engine.RunSeconds(2f);
+		Assert.Equal(1f, HP());
+
+		RunUntilShown(REVIVAL + "Button_Cancel");
+		GameRun.Tap(REVIVAL + "Button_Cancel");
+		Assert.Equal("Player death", GameRun.Label(UI + "Panel_GameFinish/Lose/Info_General/Label_Desc"));
+		Assert.False(GameRun.IsShown(HUD + "Label_Time"));
+		Assert.Equal(coins, SystemManager.GetCoinCount());
+		Assert.False(SystemManager.GetPlayerData().maps[1][0].isOpen);
+		Assert.Empty(Engine.Exceptions);
 	}
 }
