@@ -32,16 +32,6 @@ public class LevelTests
 	}
 
 	/// <summary>
-	/// The fire button held down while the auto-aim turns the gun from enemy to enemy.
-	/// </summary>
-	private static void HoldFire(float seconds)
-	{
-		UICamera.Press(Engine.Find(FIRE), true);
-		Engine.RunSeconds(seconds);
-		UICamera.Press(Engine.Find(FIRE), false);
-	}
-
-	/// <summary>
 	/// Up from cover, the auto-aim on the nearest body, then one round into it and one into its
 	/// head, aimed there by a drag.
 	/// </summary>
@@ -79,8 +69,8 @@ public class LevelTests
 	private static void WinLevel()
 	{
 		ShootBodyThenHead();
-		HoldFire(12f);
-		Assert.True(GameRun.IsShown(WIN + "Button_Any"));
+		UICamera.Press(Engine.Find(FIRE), true);
+		RunUntilShown(WIN + "Button_Any");
 	}
 
 	[Fact]
@@ -146,6 +136,58 @@ public class LevelTests
 		Assert.False(GameRun.IsShown(HUD + "Label_Time"));
 		Assert.Equal(coins, SystemManager.GetCoinCount());
 		Assert.False(SystemManager.GetPlayerData().maps[1][0].isOpen);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AWinGivesStarsAndRewardsAndOpensTheNextMap()
+	{
+		string dataPath = PlayLevel(0);
+		int coins = SystemManager.GetCoinCount(), gems = SystemManager.GetGemCount();
+		MapReward reward = LevelRewardConst.GetLevelReward(GameConst.currentMap);
+		WinLevel();
+		Assert.True(GameRun.IsShown("EndCamera(Clone)"));
+		Engine.RunSeconds(2f);
+		Assert.All(new[] { 0, 1, 2 }, i => Assert.True(GameRun.IsShown(WIN + "Effects/Star" + i)));
+		int coin = reward.coin + StatisticsManager.GetCoinCount();
+		Assert.Equal(coin.ToString(), GameRun.Label(WIN + "Reward/Label_Coin"));
+		Assert.Equal(coins + coin, SystemManager.GetCoinCount());
+		Assert.Equal(gems + reward.gem, SystemManager.GetGemCount());
+		Assert.Equal("x" + reward.expCard.count, GameRun.Label(WIN + "Items/Item_Reward0/Label_Count"));
+		Assert.Equal("x" + reward.gem, GameRun.Label(WIN + "Items/Item_Reward1/Label_Count"));
+		Assert.Equal(3, SystemManager.GetPlayerData().maps[0][0].starCount);
+
+		GameRun.Tap(WIN + "Button_Any");
+		Engine.RunSeconds(3f);
+		Assert.Equal("Main", Application.loadedLevelName);
+		Assert.True(GameRun.IsShown("Panel_Map(Clone)/Buttons_Down/Button_Play"));
+		GameRun.StartToMainMenu(dataPath);
+		Assert.True(SystemManager.GetPlayerData().maps[1][0].isOpen);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TheLevelGiftGivesTheCardChosenThenTheRestForGems()
+	{
+		PlayLevel(0);
+		WinLevel();
+		const string GIFT = UI + "Panel_Effects/Message_LevelGift(Clone)/";
+		RunUntilShown(GIFT + "Items/Item_LevelGift3");
+		Assert.False(GameRun.IsShown(GIFT + "Button_GetAll"));
+		int coins = SystemManager.GetCoinCount(), gems = SystemManager.GetGemCount();
+		GameRun.Tap(GIFT + "Items/Item_LevelGift3");
+		// The seeded draw gives the coin card: 60 coins.
+		Assert.Equal("Item_Coin", Engine.Find(GIFT + "Items/Item_LevelGift3/Sprite_Icon").GetComponent<UISprite>().spriteName);
+		Assert.Equal("x60", GameRun.Label(GIFT + "Items/Item_LevelGift3/Label_Count"));
+		Assert.Equal(coins + 60, SystemManager.GetCoinCount());
+		Assert.Equal("x2", GameRun.Label(GIFT + "Items/Item_LevelGift0/Label_Count"));
+
+		GameRun.Tap(GIFT + "Button_GetAll");
+		GameRun.Tap(UI + "Panel_Effects/Message_LevelGiftGetAll(Clone)/Button_Accept");
+		Assert.False(GameRun.IsShown(UI + "Panel_Effects/Message_LevelGiftGetAll(Clone)"));
+		Assert.Equal(gems - 30 + 40, SystemManager.GetGemCount());
+		Assert.Equal(coins + 60, SystemManager.GetCoinCount());
+		Assert.Equal(1, PropManager.GetProp(PropType.Grenade).count);
 		Assert.Empty(Engine.Exceptions);
 	}
 }
