@@ -36,6 +36,7 @@ public static class GameRun
 		Engine.Reset();
 		MissionManager.onUpdateMission = null;
 		GameConst.hasGotGift = false;
+		GameConst.equipmentType = EquipmentType.LightWeapon;
 		SystemManager.GetHints();
 		Engine.LoadScene(GameConst.SCENE_NAME_INIT);
 		Engine.RunFrames(2);
