@@ -18,6 +18,8 @@ public class DebugManager : MonoBehaviour
     public bool isPlayerInvincible = false;
     public bool isOpenSale = false;
     public bool isTestURL = false;
+    public string serverURL;
+    public string testServerURL;
 
     private static DebugManager instance;
 
@@ -83,6 +85,14 @@ public class DebugManager : MonoBehaviour
     public static bool IsTestURL()
     {
         return instance.isTestURL;
+    }
+
+    /// <summary>
+    /// The game server's address as the scene sets it: the test server's while isTestURL is on.
+    /// </summary>
+    public static string GetServerURL()
+    {
+        return IsTestURL() ? instance.testServerURL : instance.serverURL;
     }
 
     public static bool IsOpenOtherMode()

@@ -166,6 +166,7 @@ public class PKManager : MonoBehaviour
         opponentData.winCount = data.pkData.current.win;
         opponentData.winProbability = GetPKWinProbability(data.pkData.current.win, data.pkData.current.lost);
         opponentData.weapon1 = data.weapon1;
+        opponentData.weapon1lv = data.weapon1lv;
 
         // Each opponent set raises the stored AI level by one step, until it reaches the last
         // dataScale entry.

@@ -192,7 +192,30 @@ public class SystemManager : MonoBehaviour
 
 	public static void UpdateMapData()
 	{
+		UnlockModes(GameConst.currentMap);
 		SavePlayerData();
+	}
+
+	/// <summary>
+	/// A passed Normal boss opens a mode and says so once: the first chapter's boss opens Survival,
+	/// the second chapter's PK.
+	/// </summary>
+	private static void UnlockModes(Map map)
+	{
+		if (map == null || !map.isPass || map.mapType != MapType.Boss || map.difficulty != MapDifficulty.Normal)
+		{
+			return;
+		}
+		if (map.chapter == 0 && !playerData.isEndlessModeUnlock)
+		{
+			playerData.isEndlessModeUnlock = true;
+			UIManager.ShowMessageMapOpen(GameConst.TEXT_ENDLESS_MODE_UNLOCK);
+		}
+		else if (map.chapter == 1 && !playerData.isPKModeUnlock)
+		{
+			playerData.isPKModeUnlock = true;
+			UIManager.ShowMessageMapOpen(GameConst.TEXT_PK_MODE_UNLOCK);
+		}
 	}
 
 	public static void UpdateMapView()
