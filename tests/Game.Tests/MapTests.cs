@@ -160,4 +160,20 @@ public class MapTests
 		OpenMap(dataPath);
 		Assert.Equal("1-2 Mission1-2", GameRun.Label(MAP + "Content/Info/Labels/Label_Name"));
 	}
+
+	[Fact]
+	public void PassingTheFirstBossOpensSurvivalAndSaysSoOnce()
+	{
+		GameRun.StartToMainMenu(GameRun.NewDataPath());
+		GameConst.currentMap = SystemManager.GetPlayerData().maps[5][(int)MapDifficulty.Normal];
+		GameConst.currentMap.isPass = true;
+		SystemManager.UpdateMapData();
+		Assert.True(SystemManager.IsEndlessModeUnlock());
+		Assert.False(SystemManager.IsPKModeUnlock());
+		Assert.Equal(GameConst.TEXT_ENDLESS_MODE_UNLOCK, GameRun.Label("Message_MapOpen(Clone)/Label_Text"));
+		GameRun.Tap("Message_MapOpen(Clone)/Button_Close");
+		SystemManager.UpdateMapData();
+		Engine.RunFrames(1);
+		Assert.False(GameRun.IsShown("Message_MapOpen(Clone)"));
+	}
 }

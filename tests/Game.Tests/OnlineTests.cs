@@ -69,6 +69,9 @@ public class OnlineTests : IDisposable
 		Assert.False(GameRun.IsShown("Popup_Register(Clone)"));
 		Assert.True(GameRun.IsShown(RANK + "Button_Play"));
 		Assert.Contains("<name>Ann</name>", System.IO.File.ReadAllText(Application.persistentDataPath + "/PlayerData.xml"));
+		GameRun.Tap(RANK + "Button_Play");
+		Assert.Equal("Survival mode", GameRun.Label("Panel_Ready(Clone)/Info/Label_Name"));
+		Assert.Equal("x" + GameConst.POWER_ENDLESS_COUNT, GameRun.Label("Panel_Ready(Clone)/Buttons/Button_Play/Label_Power"));
 	}
 
 	[Fact]
