@@ -44,6 +44,7 @@ public class EnemyManager : MonoBehaviour
         playerPoints = GetPlayerPoints();
         GameConst.isMissionShoot = false;
         GameConst.isReloading = false;
+        GameConst.isInvincible = false;
 
         GameConst.waveIndex = 0;
         GameConst.isShowScope = false;
