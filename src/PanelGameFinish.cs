@@ -281,6 +281,16 @@ public class PanelGameFinish : MonoBehaviour
 			{
 				SystemManager.GetPlayerData().maps[GameConst.currentMap.index + 1][(int)GameConst.currentMap.difficulty].isOpen = true;
 			}
+			// So does this map one difficulty up, which Message_MapOpen tells once.
+			if (GameConst.currentMap.difficulty != MapDifficulty.Elite)
+			{
+				Map harder = SystemManager.GetPlayerData().maps[GameConst.currentMap.index][(int)GameConst.currentMap.difficulty + 1];
+				if (!harder.isOpen)
+				{
+					harder.isOpen = true;
+					UIManager.ShowMessageMapOpen(harder);
+				}
+			}
 			SystemManager.UpdateMapData();
 
 			// Waits 1 s after the last star before the level gift opens, e.g. 2.5 s when all three

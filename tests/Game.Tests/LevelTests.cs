@@ -145,6 +145,8 @@ public class LevelTests
 		string dataPath = PlayLevel(0);
 		int coins = SystemManager.GetCoinCount(), gems = SystemManager.GetGemCount();
 		MapReward reward = LevelRewardConst.GetLevelReward(GameConst.currentMap);
+		// Enough survival waves for Falcon's unlock rule: the match end announces it.
+		SystemManager.GetPlayerData().waveCountInEndless = 35;
 		WinLevel();
 		Assert.True(GameRun.IsShown("EndCamera(Clone)"));
 		Engine.RunSeconds(2f);
@@ -161,8 +163,11 @@ public class LevelTests
 		Engine.RunSeconds(3f);
 		Assert.Equal("Main", Application.loadedLevelName);
 		Assert.True(GameRun.IsShown("Panel_Map(Clone)/Buttons_Down/Button_Play"));
+		Assert.Equal("Falcon", GameRun.Label("Message_Unlock(Clone)/Label_Name"));
+		Assert.Equal(GameConst.TEXT_DIF_HARD + " 1-1 is open", GameRun.Label("Message_MapOpen(Clone)/Label_Text"));
 		GameRun.StartToMainMenu(dataPath);
 		Assert.True(SystemManager.GetPlayerData().maps[1][0].isOpen);
+		Assert.True(SystemManager.GetPlayerData().maps[0][(int)MapDifficulty.Hard].isOpen);
 		Assert.Empty(Engine.Exceptions);
 	}
 
