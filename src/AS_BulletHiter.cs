@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// On every collider that takes damage (enemy head and body, player body, oil barrel): receives a hit
 /// and passes its damage on to the owner: the player's shots to the Enemy above it (isHead on the
-/// head collider), the enemies' shots to the PlayerBody beside it.
+/// head collider), the enemies' shots to the PlayerBody beside it; an OilBarrel beside it explodes.
 /// </summary>
 public class AS_BulletHiter : MonoBehaviour
 {
@@ -18,6 +18,12 @@ public class AS_BulletHiter : MonoBehaviour
             {
                 body.ApplyDamage(damage);
             }
+            return;
+        }
+        OilBarrel barrel = GetComponent<OilBarrel>();
+        if (barrel != null)
+        {
+            barrel.Init();
             return;
         }
         for (Transform t = transform; t != null; t = t.parent)

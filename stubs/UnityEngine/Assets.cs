@@ -147,6 +147,7 @@ namespace UnityEngine
 	/// A parsed prefab or scene file: one line per GameObject, parents before children:
 	/// PATH [COMPONENT [field=value ...] ...]. '.' is a prefab's root; a leading '-' starts the
 	/// object inactive; '#' starts a comment line. Values may be double-quoted (with \" and \n).
+	/// A GameObject or component value names an object of the same file, else a prefab under Resources.
 	/// </summary>
 	internal sealed class Blueprint
 	{
@@ -330,7 +331,8 @@ namespace UnityEngine
 			if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
 			{
 				GameObject g;
-				if (!byPath.TryGetValue(Normalize(v), out g)) throw new ArgumentException("no object '" + v + "' in this file");
+				if (!byPath.TryGetValue(Normalize(v), out g) && (g = Engine.LoadResource(v)) == null)
+					throw new ArgumentException("no object '" + v + "' in this file or under Resources");
 				return t == typeof(GameObject) ? (object)g : g.GetComponent(t) ?? throw new ArgumentException("'" + v + "' has no " + t.Name);
 			}
 			if (typeof(Object).IsAssignableFrom(t))

@@ -123,6 +123,20 @@ namespace UnityEngine
 			return hitInfo.collider != null;
 		}
 
+		/// <summary>The enabled BoxColliders on active objects whose box comes within radius of position.</summary>
+		public static Collider[] OverlapSphere(Vector3 position, float radius)
+		{
+			List<Collider> found = new List<Collider>();
+			foreach (GameObject root in Engine.Roots)
+				foreach (BoxCollider box in root.GetComponentsInChildren<BoxCollider>(false))
+				{
+					Vector3 c = box.transform.position + box.center, h = box.size * 0.5f;
+					Vector3 nearest = new Vector3(Mathf.Clamp(position.x, c.x - h.x, c.x + h.x), Mathf.Clamp(position.y, c.y - h.y, c.y + h.y), Mathf.Clamp(position.z, c.z - h.z, c.z + h.z));
+					if (box.enabled && Vector3.Distance(nearest, position) <= radius) found.Add(box);
+				}
+			return found.ToArray();
+		}
+
 		static bool Hit(Ray r, Vector3 min, Vector3 max, out float distance)
 		{
 			float enter = 0f, exit = float.PositiveInfinity;
