@@ -6,7 +6,8 @@ using UnityEngine;
 /// number, and mission enemies of sniper maps carry their mission role. It walks to its destination,
 /// then shows itself and shoots every FireRate seconds for ShowTime and ducks into cover for HideTime,
 /// reloading for ReloadTime after BulletCount shots; in cover (Hide) its colliders are off. Its HP and its
-/// gun's damage are the prefab's values times the wave's multiples.
+/// gun's damage are the prefab's values times the wave's multiples. A sniper's scope glints (SniperFlare)
+/// while it shows; a boss on a boss level comes with the boss warning.
 /// </summary>
 public class Enemy : MonoBehaviour
 {
@@ -77,6 +78,14 @@ public class Enemy : MonoBehaviour
         hp = HP * hpMultiple;
         Gun.Damage = Damage * damageMultiple;
         bullets = BulletCount;
+        if (Gun.IsSniper)
+        {
+            Gun.CreateInfrared();
+        }
+        if (EnemyManager.GetInstance().isBossLevel && enemyType >= (int)EnemyType.Boss1 && enemyType <= (int)EnemyType.Boss3)
+        {
+            UIManager.ShowMessageBossWarning();
+        }
         hpBar = (ItemHPBar)UIManager.GetInstance().LoadItem(GameConst.ITEM_HP_BAR, GameUIManager.panelGameParent);
         hpBar.Init(showName, hp, enemyType, GameConst.HP_BAR_ENEMY, isMissionType);
         itemPoint = (ItemPoint)UIManager.GetInstance().LoadItem(GameConst.ITEM_POINT, GameUIManager.panelGameParent);
@@ -107,6 +116,17 @@ public class Enemy : MonoBehaviour
         {
             colliders[i].enabled = status != EnemyStatus.Hide && status != EnemyStatus.Died;
         }
+        if (Gun.IsSniper)
+        {
+            if (status == EnemyStatus.Show)
+            {
+                Gun.ShowInfrared();
+            }
+            else
+            {
+                Gun.HideInfrared();
+            }
+        }
         if (status == EnemyStatus.Move)
         {
             agent.destination = destination.transform.position;
@@ -132,7 +152,11 @@ public class Enemy : MonoBehaviour
                 }
                 break;
             case EnemyStatus.Idle:
-                ChangeStatus(EnemyStatus.Show);
+                // On sniper maps the enemies stand still: the player's one shot decides the mission.
+                if (GameConst.mapType != MapType.Sniper)
+                {
+                    ChangeStatus(EnemyStatus.Show);
+                }
                 break;
             case EnemyStatus.Show:
                 if (Time.time - markShootTime >= FireRate)

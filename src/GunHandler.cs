@@ -29,7 +29,8 @@ public class GunHandler : MonoBehaviour {
 	}
 	
 	void Start () {
-		SwitchGun(0);	
+		// On sniper maps the gun the map panel found good enough (main 0, deputy 1) comes first.
+		SwitchGun(GameConst.mapType == MapType.Sniper ? GameConst.sniperLevelGunIndex : 0);	
 	}
 	
 	void Update () {

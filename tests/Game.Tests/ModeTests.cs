@@ -9,13 +9,18 @@ public class ModeTests
 	private const string UI = "GameUIManager(Clone)/UI Root/";
 	private const string HUD = UI + "Panel_Game/";
 	private const string BUTTONS = HUD + "Buttons/";
+	private const string FIRE = BUTTONS + "Button_Fire";
+	private const string FINISH = UI + "Panel_GameFinish/";
 
 	/// <summary>
 	/// The map of the given index chosen and loaded as Play on Ready loads it, the tutorial done.
 	/// </summary>
-	private static void PlayMap(int index)
+	private static void PlayMap(int index, bool isNewStart = true)
 	{
-		GameRun.StartToMainMenu(GameRun.NewDataPath());
+		if (isNewStart)
+		{
+			GameRun.StartToMainMenu(GameRun.NewDataPath());
+		}
 		SystemManager.GetPlayerData().guideStep = 100;
 		Map map = SystemManager.GetPlayerData().maps[index][(int)MapDifficulty.Normal];
 		GameConst.currentDifficulty = MapDifficulty.Normal;
@@ -24,6 +29,34 @@ public class ModeTests
 		GameConst.levelID = map.index + 1;
 		SystemManager.LoadScene(GameConst.mapData[map.index, 2], false);
 		Engine.RunSeconds(1f);
+	}
+
+	private static void RunUntilShown(string path)
+	{
+		for (int i = 0; i < 3000 && !GameRun.IsShown(path); i++)
+		{
+			Engine.RunFrames(1);
+		}
+	}
+
+	/// <summary>
+	/// Sniper map 1-4 (a target ahead, a stranger aside) with a sniper rifle as the main weapon, up
+	/// from cover and the scope on; one shot is then fired where the aim is.
+	/// </summary>
+	private static void SniperShot(float dragUp)
+	{
+		GameRun.StartToMainMenu(GameRun.NewDataPath());
+		EquipmentManager.SetMainWeapon(20);
+		GameConst.sniperLevelGunIndex = 0;
+		PlayMap(3, false);
+		Engine.RunSeconds(3f);
+		Assert.Equal(2, Enemy.GetEnemies().Count);
+		GameRun.Tap(FIRE);
+		GameRun.Tap(BUTTONS + "Button_Scope");
+		Assert.True(GameConst.isShowScope);
+		Engine.RunSeconds(1f);
+		Input.Drag(new Vector2(640, 300), new Vector2(640, 300 + dragUp), 5);
+		GameRun.Tap(FIRE);
 	}
 
 	private static int[] Damages()
@@ -93,6 +126,46 @@ public class ModeTests
 		GameRun.Tap(BUTTONS + "Button_Grenade");
 		Assert.False(PlayerManager.IsGrenadeInvoking());
 		Assert.True(GameRun.IsShown(UI + "Panel_Effects/Message_Ask(Clone)"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ASniperShotOnTheTargetShowsTheKillCamAndWins()
+	{
+		SniperShot(0);
+		Engine.RunSeconds(1.5f);
+		Assert.True(GameRun.IsShown("Bullets_Show(Clone)"));
+		Assert.Equal(0f, Time.timeScale);
+		RunUntilShown(FINISH + "Win/Button_Any");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal("Stranger", Enemy.GetEnemies().Single().showName);
+		Assert.True(SystemManager.GetPlayerData().maps[4][0].isOpen);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AMissedSniperShotFailsWithTheTextAndTheLoseScreen()
+	{
+		SniperShot(150);
+		Engine.RunSeconds(2.5f);
+		Assert.False(GameRun.IsShown("Bullets_Show(Clone)"));
+		Assert.Equal("Failed to destroy all targets", GameRun.Label(UI + "Panel_Effects/Message_Text(Clone)/Label_Text"));
+		Assert.Equal("Failed to destroy all targets", GameRun.Label(FINISH + "Lose/Info_General/Label_Desc"));
+		Assert.Equal(2, Enemy.GetEnemies().Count);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ABossMapWarnsOfTheBossAndEndsWhenItDies()
+	{
+		PlayMap(5);
+		Engine.RunFrames(1);
+		Assert.True(GameRun.IsShown(UI + "Panel_Effects/Message_Boss_Warning(Clone)"));
+		Engine.RunSeconds(3f);
+		Assert.False(GameRun.IsShown(UI + "Panel_Effects/Message_Boss_Warning(Clone)"));
+		UICamera.Press(Engine.Find(FIRE), true);
+		RunUntilShown(FINISH + "Win/Button_Any");
+		Assert.Equal(1, StatisticsManager.GetEnemyCount());
 		Assert.Empty(Engine.Exceptions);
 	}
 }
