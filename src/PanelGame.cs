@@ -131,11 +131,12 @@ public class PanelGame : PanelBasic
 	}
 
 	/// <summary>
-	/// After each wave comes, e.g. "Wave 1/2".
+	/// After each wave comes, e.g. "Wave 1/2"; in survival, where the waves loop, its number alone.
 	/// </summary>
 	private void UpdateWave()
 	{
-		SetLabel(labelWave, "Wave " + GameConst.waveIndex + "/" + GameConst.WaveCount);
+		SetLabel(labelWave, GameConst.mapType == MapType.Endless ? "Wave " + (StatisticsManager.GetWaveCount() + 1)
+			: "Wave " + GameConst.waveIndex + "/" + GameConst.WaveCount);
 	}
 
 	/// <summary>

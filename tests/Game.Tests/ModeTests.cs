@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -57,6 +60,27 @@ public class ModeTests
 		Engine.RunSeconds(1f);
 		Input.Drag(new Vector2(640, 300), new Vector2(640, 300 + dragUp), 5);
 		GameRun.Tap(FIRE);
+	}
+
+	/// <summary>
+	/// The game-server stand-in on a free port, with the game at the main menu pointed at it, both
+	/// online modes open and the player named Ann.
+	/// </summary>
+	private static GameServer StartOnline()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		GameServer server = new GameServer();
+		server.Start(port);
+		GameRun.StartToMainMenu(GameRun.NewDataPath());
+		Engine.Find("Managers").GetComponent<DebugManager>().serverURL = "http://127.0.0.1:" + port + "/";
+		PlayerData data = SystemManager.GetPlayerData();
+		data.isEndlessModeUnlock = data.isPKModeUnlock = true;
+		data.name = "Ann";
+		data.guideStep = 100;
+		return server;
 	}
 
 	private static int[] Damages()
@@ -167,5 +191,50 @@ public class ModeTests
 		RunUntilShown(FINISH + "Win/Button_Any");
 		Assert.Equal(1, StatisticsManager.GetEnemyCount());
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void SurvivalWavesLoopStrongerAndTheRunIsUploadedToTheRanks()
+	{
+		GameServer server = StartOnline();
+		try
+		{
+			GameRun.Tap("Panel_Main(Clone)/Buttons_Mode/Button_Mode_Endless");
+			GameRun.Tap("Panel_Rank(Clone)/Button_Play");
+			GameRun.Tap("Panel_Ready(Clone)/Buttons/Button_Play");
+			Engine.RunSeconds(1f);
+			Assert.Equal("Endless", Application.loadedLevelName);
+			List<float> damages = new List<float>();
+			UICamera.Press(Engine.Find(FIRE), true);
+			GunHandler.GetInstance().GetCurrentGun().Damage = 10000;
+			while (StatisticsManager.GetEnemyCount() < 3)
+			{
+				Enemy enemy = Enemy.GetEnemies().FirstOrDefault();
+				if (enemy != null && !damages.Contains(enemy.Gun.Damage))
+				{
+					damages.Add(enemy.Gun.Damage);
+				}
+				Engine.RunFrames(1);
+			}
+			UICamera.Press(Engine.Find(FIRE), false);
+			Engine.RunFrames(2);
+			Assert.Equal(new float[] { 20, 26, 32 }, damages);
+			Assert.Equal("Wave 4", GameRun.Label(HUD + "Label_Wave"));
+
+			RunUntilShown(UI + "Panel_Effects/Message_Revival(Clone)/Button_Cancel");
+			GameRun.Tap(UI + "Panel_Effects/Message_Revival(Clone)/Button_Cancel");
+			Assert.Equal("3", GameRun.Label(FINISH + "Endless/Condition/Label_WaveCount"));
+			Assert.Equal("3", GameRun.Label(FINISH + "Endless/Condition/Label_KillCount"));
+			GameRun.Tap(FINISH + "Endless/Button_Confirm");
+			Engine.RunSeconds(3f);
+			GameRun.Tap("Panel_Main(Clone)/Buttons_Mode/Button_Mode_Endless");
+			Assert.Equal("Ann", GameRun.Label("Panel_Rank(Clone)/Items/01/Label_Name"));
+			Assert.Equal("3", GameRun.Label("Panel_Rank(Clone)/Items/01/Label_Wave"));
+			Assert.Empty(Engine.Exceptions);
+		}
+		finally
+		{
+			server.Stop();
+		}
 	}
 }
