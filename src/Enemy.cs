@@ -7,7 +7,8 @@ using UnityEngine;
 /// then shows itself and shoots every FireRate seconds for ShowTime and ducks into cover for HideTime,
 /// reloading for ReloadTime after BulletCount shots; in cover (Hide) its colliders are off. Its HP and its
 /// gun's damage are the prefab's values times the wave's multiples. A sniper's scope glints (SniperFlare)
-/// while it shows; a boss on a boss level comes with the boss warning.
+/// while it shows; a boss on a boss level comes with the boss warning. In PK the enemy is the opponent
+/// (PKManager): its name, health and reaction time.
 /// </summary>
 public class Enemy : MonoBehaviour
 {
@@ -76,6 +77,12 @@ public class Enemy : MonoBehaviour
         colliders = GetComponentsInChildren<Collider>();
         body = GameTools.GetComponent<BoxCollider>(gameObject, BODY);
         hp = HP * hpMultiple;
+        if (GameConst.mapType == MapType.PK)
+        {
+            // The PK opponent is the other player: their name and the PK health.
+            showName = PKManager.GetOpponentPKData().playername;
+            hp = PKManager.GetOpponentPKData().hp;
+        }
         Gun.Damage = Damage * damageMultiple;
         bullets = BulletCount;
         if (Gun.IsSniper)
@@ -126,6 +133,11 @@ public class Enemy : MonoBehaviour
             {
                 Gun.HideInfrared();
             }
+        }
+        if (status == EnemyStatus.Show && GameConst.mapType == MapType.PK)
+        {
+            // The PK opponent fires its first round its reaction time after showing.
+            markShootTime = Time.time - FireRate + PKManager.GetReactTime();
         }
         if (status == EnemyStatus.Move)
         {

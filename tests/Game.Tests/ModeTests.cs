@@ -237,4 +237,47 @@ public class ModeTests
 			server.Stop();
 		}
 	}
+
+	[Fact]
+	public void APKMatchAgainstTheServersOpponentIsWonUploadedAndCounted()
+	{
+		GameServer server = StartOnline();
+		try
+		{
+			const string PK_RANK = "Panel_PK_Rank(Clone)/";
+			SystemManager.GetPlayerData().name = "Bob";
+			GameRun.Tap("Panel_Main(Clone)/Buttons_Mode/Button_Mode_PK");
+			GameRun.Tap("Panel_PK_Mode(Clone)/Buttons/Button_Mode_1V1/Button_Select");
+			GameRun.Tap(PK_RANK + "Button_Fight");
+			SystemManager.GetPlayerData().name = "Ann";
+			GameRun.Tap(PK_RANK + "Button_Fight");
+			Engine.RunSeconds(5f);
+			Assert.Equal("PK", Application.loadedLevelName);
+			Enemy opponent = Enemy.GetEnemies().Single();
+			Assert.Equal("Bob", opponent.showName);
+			Assert.Equal(PKManager.GetHitRate(), EnemyManager.GetInstance().HitRate);
+			Assert.InRange(HP(), 0.01f, 0.99f);
+
+			PlayerManager first = PlayerManager.GetInstance();
+			first.GetPlayer().playerBody.ApplyDamage(GameConst.PK_HP);
+			Assert.Equal(1, PKManager.playerCount);
+			Engine.RunSeconds(GameConst.PK_REVIVE_TIME + 0.1f);
+			Assert.NotSame(first, PlayerManager.GetInstance());
+			Assert.Equal(1f, HP());
+
+			GunHandler.GetInstance().GetCurrentGun().Damage = 10000;
+			UICamera.Press(Engine.Find(FIRE), true);
+			RunUntilShown(FINISH + "Win/Button_Any");
+			Assert.Equal(0, PKManager.enemyCount);
+			Assert.Equal("0[73c30f]+[-]20", GameRun.Label(FINISH + "Win/PK/Label_Score"));
+			Assert.Equal(1, SystemManager.GetPlayerData().pkWinCountInToday);
+			Engine.RunFrames(3);
+			Assert.Equal(new[] { 20, 1, 0 }, new[] { GameConst.pkRank.point, GameConst.pkRank.win, GameConst.pkRank.lost });
+			Assert.Empty(Engine.Exceptions);
+		}
+		finally
+		{
+			server.Stop();
+		}
+	}
 }
