@@ -14,7 +14,7 @@ public class SceneManager : MonoBehaviour
         if (GuideManager.IsInStep(4))   // 加载完成，如果在第一关的步骤，执行消除加载界面步骤
             GuideManager.StepContinue();
 
-        if (GameConst.mapType != MapType.Endless && GameConst.mapType != MapType.PK)
+        if (GameConst.mapType != MapType.Endless && GameConst.mapType != MapType.PK && GameConst.mapType != MapType.Tank)
         {
             Map currentMap = GameConst.currentMap;
             // The level name is built from 1-based parts, e.g. chapter 0, progress 2, difficulty 1

@@ -131,7 +131,7 @@ public class StatisticsManager : MonoBehaviour
     public static int GetCoinRewards()
     {
         int count = 0;
-        if (GameConst.mapType == MapType.PK)
+        if (GameConst.mapType == MapType.PK || GameConst.mapType == MapType.Tank)
             count = 0;
         else
             count = LevelRewardConst.GetLevelReward(GameConst.currentMap).coin;

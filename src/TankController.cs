@@ -124,6 +124,7 @@ public class TankController : MonoBehaviour
         // The agent must be enabled before a destination can be set.
         agent.enabled = true;
         agent.destination = destination.transform.position;
+        destinationPoint = destination;
         isModelMove = true;
     }
 

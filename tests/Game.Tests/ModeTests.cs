@@ -280,4 +280,25 @@ public class ModeTests
 			server.Stop();
 		}
 	}
+
+	[Fact]
+	public void TheTankLevelPlaysToItsEndMovingOnEachWave()
+	{
+		GameRun.StartToMainMenu(GameRun.NewDataPath());
+		SystemManager.GetPlayerData().guideStep = 100;
+		UIManager.GoModeOther();
+		Engine.RunFrames(3);
+		Assert.Equal("Tank mode", GameRun.Label("Panel_Ready(Clone)/Info/Label_Name"));
+		GameRun.Tap("Panel_Ready(Clone)/Buttons/Button_Play");
+		Engine.RunSeconds(1f);
+		Assert.Equal("Tank0", Application.loadedLevelName);
+		UICamera.Press(Engine.Find(FIRE), true);
+		RunUntilShown(FINISH + "Win/Button_Any");
+		Engine.RunSeconds(1f);
+		TankController tank = PlayerManager.GetInstance().GetTank();
+		Assert.Same(EnemyManager.GetInstance().playerPoints[1], tank.GetDestination());
+		Assert.Equal(10f, tank.transform.position.z);
+		Assert.Equal(2, StatisticsManager.GetEnemyCount());
+		Assert.Empty(Engine.Exceptions);
+	}
 }
