@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// On every collider that takes damage (enemy head and body, player body, oil barrel): receives a hit
 /// and passes its damage on to the owner: the player's shots to the Enemy above it (isHead on the
-/// head collider), the enemies' shots to the PlayerBody beside it; an OilBarrel beside it explodes.
+/// head collider), the enemies' shots to the PlayerBody beside it; an OilBarrel beside it explodes, a
+/// practice target under a TargetGroup falls.
 /// </summary>
 public class AS_BulletHiter : MonoBehaviour
 {
@@ -32,6 +33,12 @@ public class AS_BulletHiter : MonoBehaviour
             if (enemy != null)
             {
                 enemy.ApplyDamage(damage, isCritical, isHead);
+                return;
+            }
+            TargetGroup group = t.GetComponent<TargetGroup>();
+            if (group != null)
+            {
+                group.ShotDown(gameObject, isHead);
                 return;
             }
         }

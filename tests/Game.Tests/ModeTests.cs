@@ -18,7 +18,7 @@ public class ModeTests
 	/// <summary>
 	/// The map of the given index chosen and loaded as Play on Ready loads it, the tutorial done.
 	/// </summary>
-	private static void PlayMap(int index, bool isNewStart = true)
+	private static void PlayMap(int index, bool isNewStart = true, MapType? mapType = null)
 	{
 		if (isNewStart)
 		{
@@ -27,7 +27,7 @@ public class ModeTests
 		SystemManager.GetPlayerData().guideStep = 100;
 		Map map = SystemManager.GetPlayerData().maps[index][(int)MapDifficulty.Normal];
 		GameConst.currentDifficulty = MapDifficulty.Normal;
-		GameConst.mapType = map.mapType;
+		GameConst.mapType = mapType ?? map.mapType;
 		GameConst.currentMap = map;
 		GameConst.levelID = map.index + 1;
 		SystemManager.LoadScene(GameConst.mapData[map.index, 2], false);
@@ -299,6 +299,22 @@ public class ModeTests
 		Assert.Same(EnemyManager.GetInstance().playerPoints[1], tank.GetDestination());
 		Assert.Equal(10f, tank.transform.position.z);
 		Assert.Equal(2, StatisticsManager.GetEnemyCount());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void TargetPracticeCountsTheTargetsShotAndEndsAfterTheLastGroup()
+	{
+		PlayMap(6, true, MapType.Target);
+		Assert.Equal("999/999", GameRun.Label(HUD + "Label_BulletCount"));
+		UICamera.Press(Engine.Find(FIRE), true);
+		Engine.RunSeconds(1.5f);
+		UICamera.Press(Engine.Find(FIRE), false);
+		Assert.Equal(2, StatisticsManager.GetEnemyCount());
+		Engine.RunSeconds(1f);
+		Assert.False(GameRun.IsShown("TargetObject(Clone)"));
+		RunUntilShown(FINISH + "Target/Button_Any");
+		Assert.Equal("2", GameRun.Label(FINISH + "Target/Reward/Label_Coin"));
 		Assert.Empty(Engine.Exceptions);
 	}
 }
