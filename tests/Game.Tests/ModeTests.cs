@@ -7,7 +7,7 @@ using Xunit;
 
 // Jobs 22, 25, 26 and the level side of 18 and 19: props in battle, sniper, boss, survival, PK, tank
 // and target practice, each on its small test map under Assets/.
-public class ModeTests
+public class ModeTests : System.IDisposable
 {
 	private const string UI = "GameUIManager(Clone)/UI Root/";
 	private const string HUD = UI + "Panel_Game/";
@@ -66,13 +66,23 @@ public class ModeTests
 	/// The game-server stand-in on a free port, with the game at the main menu pointed at it, both
 	/// online modes open and the player named Ann.
 	/// </summary>
-	private static GameServer StartOnline()
+	private GameServer server;
+
+	public void Dispose()
+	{
+		if (server != null)
+		{
+			server.Stop();
+		}
+	}
+
+	private void StartOnline()
 	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 		probe.Start();
 		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
 		probe.Stop();
-		GameServer server = new GameServer();
+		server = new GameServer();
 		server.Start(port);
 		GameRun.StartToMainMenu(GameRun.NewDataPath());
 		Engine.Find("Managers").GetComponent<DebugManager>().serverURL = "http://127.0.0.1:" + port + "/";
@@ -80,7 +90,6 @@ public class ModeTests
 		data.isEndlessModeUnlock = data.isPKModeUnlock = true;
 		data.name = "Ann";
 		data.guideStep = 100;
-		return server;
 	}
 
 	private static int[] Damages()
@@ -196,89 +205,75 @@ public class ModeTests
 	[Fact]
 	public void SurvivalWavesLoopStrongerAndTheRunIsUploadedToTheRanks()
 	{
-		GameServer server = StartOnline();
-		try
+		StartOnline();
+		GameRun.Tap("Panel_Main(Clone)/Buttons_Mode/Button_Mode_Endless");
+		GameRun.Tap("Panel_Rank(Clone)/Button_Play");
+		GameRun.Tap("Panel_Ready(Clone)/Buttons/Button_Play");
+		Engine.RunSeconds(1f);
+		Assert.Equal("Endless", Application.loadedLevelName);
+		List<float> damages = new List<float>();
+		UICamera.Press(Engine.Find(FIRE), true);
+		GunHandler.GetInstance().GetCurrentGun().Damage = 10000;
+		while (StatisticsManager.GetEnemyCount() < 3)
 		{
-			GameRun.Tap("Panel_Main(Clone)/Buttons_Mode/Button_Mode_Endless");
-			GameRun.Tap("Panel_Rank(Clone)/Button_Play");
-			GameRun.Tap("Panel_Ready(Clone)/Buttons/Button_Play");
-			Engine.RunSeconds(1f);
-			Assert.Equal("Endless", Application.loadedLevelName);
-			List<float> damages = new List<float>();
-			UICamera.Press(Engine.Find(FIRE), true);
-			GunHandler.GetInstance().GetCurrentGun().Damage = 10000;
-			while (StatisticsManager.GetEnemyCount() < 3)
+			Enemy enemy = Enemy.GetEnemies().FirstOrDefault();
+			if (enemy != null && !damages.Contains(enemy.Gun.Damage))
 			{
-				Enemy enemy = Enemy.GetEnemies().FirstOrDefault();
-				if (enemy != null && !damages.Contains(enemy.Gun.Damage))
-				{
-					damages.Add(enemy.Gun.Damage);
-				}
-				Engine.RunFrames(1);
+				damages.Add(enemy.Gun.Damage);
 			}
-			UICamera.Press(Engine.Find(FIRE), false);
-			Engine.RunFrames(2);
-			Assert.Equal(new float[] { 20, 26, 32 }, damages);
-			Assert.Equal("Wave 4", GameRun.Label(HUD + "Label_Wave"));
+			Engine.RunFrames(1);
+		}
+		UICamera.Press(Engine.Find(FIRE), false);
+		Engine.RunFrames(2);
+		Assert.Equal(new float[] { 20, 26, 32 }, damages);
+		Assert.Equal("Wave 4", GameRun.Label(HUD + "Label_Wave"));
 
-			RunUntilShown(UI + "Panel_Effects/Message_Revival(Clone)/Button_Cancel");
-			GameRun.Tap(UI + "Panel_Effects/Message_Revival(Clone)/Button_Cancel");
-			Assert.Equal("3", GameRun.Label(FINISH + "Endless/Condition/Label_WaveCount"));
-			Assert.Equal("3", GameRun.Label(FINISH + "Endless/Condition/Label_KillCount"));
-			GameRun.Tap(FINISH + "Endless/Button_Confirm");
-			Engine.RunSeconds(3f);
-			GameRun.Tap("Panel_Main(Clone)/Buttons_Mode/Button_Mode_Endless");
-			Assert.Equal("Ann", GameRun.Label("Panel_Rank(Clone)/Items/01/Label_Name"));
-			Assert.Equal("3", GameRun.Label("Panel_Rank(Clone)/Items/01/Label_Wave"));
-			Assert.Empty(Engine.Exceptions);
-		}
-		finally
-		{
-			server.Stop();
-		}
+		RunUntilShown(UI + "Panel_Effects/Message_Revival(Clone)/Button_Cancel");
+		GameRun.Tap(UI + "Panel_Effects/Message_Revival(Clone)/Button_Cancel");
+		Assert.Equal("3", GameRun.Label(FINISH + "Endless/Condition/Label_WaveCount"));
+		Assert.Equal("3", GameRun.Label(FINISH + "Endless/Condition/Label_KillCount"));
+		GameRun.Tap(FINISH + "Endless/Button_Confirm");
+		Engine.RunSeconds(3f);
+		GameRun.Tap("Panel_Main(Clone)/Buttons_Mode/Button_Mode_Endless");
+		Assert.Equal("Ann", GameRun.Label("Panel_Rank(Clone)/Items/01/Label_Name"));
+		Assert.Equal("3", GameRun.Label("Panel_Rank(Clone)/Items/01/Label_Wave"));
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
 	public void APKMatchAgainstTheServersOpponentIsWonUploadedAndCounted()
 	{
-		GameServer server = StartOnline();
-		try
-		{
-			const string PK_RANK = "Panel_PK_Rank(Clone)/";
-			SystemManager.GetPlayerData().name = "Bob";
-			GameRun.Tap("Panel_Main(Clone)/Buttons_Mode/Button_Mode_PK");
-			GameRun.Tap("Panel_PK_Mode(Clone)/Buttons/Button_Mode_1V1/Button_Select");
-			GameRun.Tap(PK_RANK + "Button_Fight");
-			SystemManager.GetPlayerData().name = "Ann";
-			GameRun.Tap(PK_RANK + "Button_Fight");
-			Engine.RunSeconds(5f);
-			Assert.Equal("PK", Application.loadedLevelName);
-			Enemy opponent = Enemy.GetEnemies().Single();
-			Assert.Equal("Bob", opponent.showName);
-			Assert.Equal(PKManager.GetHitRate(), EnemyManager.GetInstance().HitRate);
-			Assert.InRange(HP(), 0.01f, 0.99f);
+		StartOnline();
+		const string PK_RANK = "Panel_PK_Rank(Clone)/";
+		SystemManager.GetPlayerData().name = "Bob";
+		GameRun.Tap("Panel_Main(Clone)/Buttons_Mode/Button_Mode_PK");
+		GameRun.Tap("Panel_PK_Mode(Clone)/Buttons/Button_Mode_1V1/Button_Select");
+		GameRun.Tap(PK_RANK + "Button_Fight");
+		SystemManager.GetPlayerData().name = "Ann";
+		GameRun.Tap(PK_RANK + "Button_Fight");
+		Engine.RunSeconds(5f);
+		Assert.Equal("PK", Application.loadedLevelName);
+		Enemy opponent = Enemy.GetEnemies().Single();
+		Assert.Equal("Bob", opponent.showName);
+		Assert.Equal(PKManager.GetHitRate(), EnemyManager.GetInstance().HitRate);
+		Assert.InRange(HP(), 0.01f, 0.99f);
 
-			PlayerManager first = PlayerManager.GetInstance();
-			first.GetPlayer().playerBody.ApplyDamage(GameConst.PK_HP);
-			Assert.Equal(1, PKManager.playerCount);
-			Engine.RunSeconds(GameConst.PK_REVIVE_TIME + 0.1f);
-			Assert.NotSame(first, PlayerManager.GetInstance());
-			Assert.Equal(1f, HP());
+		PlayerManager first = PlayerManager.GetInstance();
+		first.GetPlayer().playerBody.ApplyDamage(GameConst.PK_HP);
+		Assert.Equal(1, PKManager.playerCount);
+		Engine.RunSeconds(GameConst.PK_REVIVE_TIME + 0.1f);
+		Assert.NotSame(first, PlayerManager.GetInstance());
+		Assert.Equal(1f, HP());
 
-			GunHandler.GetInstance().GetCurrentGun().Damage = 10000;
-			UICamera.Press(Engine.Find(FIRE), true);
-			RunUntilShown(FINISH + "Win/Button_Any");
-			Assert.Equal(0, PKManager.enemyCount);
-			Assert.Equal("0[73c30f]+[-]20", GameRun.Label(FINISH + "Win/PK/Label_Score"));
-			Assert.Equal(1, SystemManager.GetPlayerData().pkWinCountInToday);
-			Engine.RunFrames(3);
-			Assert.Equal(new[] { 20, 1, 0 }, new[] { GameConst.pkRank.point, GameConst.pkRank.win, GameConst.pkRank.lost });
-			Assert.Empty(Engine.Exceptions);
-		}
-		finally
-		{
-			server.Stop();
-		}
+		GunHandler.GetInstance().GetCurrentGun().Damage = 10000;
+		UICamera.Press(Engine.Find(FIRE), true);
+		RunUntilShown(FINISH + "Win/Button_Any");
+		Assert.Equal(0, PKManager.enemyCount);
+		Assert.Equal("0[73c30f]+[-]20", GameRun.Label(FINISH + "Win/PK/Label_Score"));
+		Assert.Equal(1, SystemManager.GetPlayerData().pkWinCountInToday);
+		Engine.RunFrames(3);
+		Assert.Equal(new[] { 20, 1, 0 }, new[] { GameConst.pkRank.point, GameConst.pkRank.win, GameConst.pkRank.lost });
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Fact]
