@@ -6,7 +6,9 @@ using UnityEngine;
 /// number, and mission enemies of sniper maps carry their mission role. It walks to its destination,
 /// then shows itself and shoots every FireRate seconds for ShowTime and ducks into cover for HideTime,
 /// reloading for ReloadTime after BulletCount shots; in cover (Hide) its colliders are off. Its HP and its
-/// gun's damage are the prefab's values times the wave's multiples.
+/// gun's damage are the prefab's values times the wave's multiples. A sniper's scope glints (SniperFlare)
+/// while it shows; a boss on a boss level comes with the boss warning. In PK the enemy is the opponent
+/// (PKManager): its name, health and reaction time.
 /// </summary>
 public class Enemy : MonoBehaviour
 {
@@ -75,8 +77,22 @@ public class Enemy : MonoBehaviour
         colliders = GetComponentsInChildren<Collider>();
         body = GameTools.GetComponent<BoxCollider>(gameObject, BODY);
         hp = HP * hpMultiple;
+        if (GameConst.mapType == MapType.PK)
+        {
+            // The PK opponent is the other player: their name and the PK health.
+            showName = PKManager.GetOpponentPKData().playername;
+            hp = PKManager.GetOpponentPKData().hp;
+        }
         Gun.Damage = Damage * damageMultiple;
         bullets = BulletCount;
+        if (Gun.IsSniper)
+        {
+            Gun.CreateInfrared();
+        }
+        if (EnemyManager.GetInstance().isBossLevel && enemyType >= (int)EnemyType.Boss1 && enemyType <= (int)EnemyType.Boss3)
+        {
+            UIManager.ShowMessageBossWarning();
+        }
         hpBar = (ItemHPBar)UIManager.GetInstance().LoadItem(GameConst.ITEM_HP_BAR, GameUIManager.panelGameParent);
         hpBar.Init(showName, hp, enemyType, GameConst.HP_BAR_ENEMY, isMissionType);
         itemPoint = (ItemPoint)UIManager.GetInstance().LoadItem(GameConst.ITEM_POINT, GameUIManager.panelGameParent);
@@ -107,6 +123,22 @@ public class Enemy : MonoBehaviour
         {
             colliders[i].enabled = status != EnemyStatus.Hide && status != EnemyStatus.Died;
         }
+        if (Gun.IsSniper)
+        {
+            if (status == EnemyStatus.Show)
+            {
+                Gun.ShowInfrared();
+            }
+            else
+            {
+                Gun.HideInfrared();
+            }
+        }
+        if (status == EnemyStatus.Show && GameConst.mapType == MapType.PK)
+        {
+            // The PK opponent fires its first round its reaction time after showing.
+            markShootTime = Time.time - FireRate + PKManager.GetReactTime();
+        }
         if (status == EnemyStatus.Move)
         {
             agent.destination = destination.transform.position;
@@ -132,7 +164,11 @@ public class Enemy : MonoBehaviour
                 }
                 break;
             case EnemyStatus.Idle:
-                ChangeStatus(EnemyStatus.Show);
+                // On sniper maps the enemies stand still: the player's one shot decides the mission.
+                if (GameConst.mapType != MapType.Sniper)
+                {
+                    ChangeStatus(EnemyStatus.Show);
+                }
                 break;
             case EnemyStatus.Show:
                 if (Time.time - markShootTime >= FireRate)
