@@ -27,6 +27,7 @@ public class Enemy : MonoBehaviour
     private const string BODY = "Body";
     private const float HP_BAR_HEIGHT = 2.4f;
     private const float DIED_TIME = 3f;
+    private const float GRENADE_TIME = 1f;
 
     public int enemyType;
     public EnemyMissionType enemyMissionType;
@@ -54,6 +55,19 @@ public class Enemy : MonoBehaviour
     private int bullets;
     private float markTime;
     private float markShootTime;
+
+    /// <summary>
+    /// The grenade kinds throw a grenade each time they show; the PK opponent throws its PK grenades
+    /// (PKManager.enemyGrenadeCount) on its first shows.
+    /// </summary>
+    private bool isThrowingGrenade
+    {
+        get
+        {
+            return enemyType == (int)EnemyType.Grenade || enemyType == (int)EnemyType.GrenadeElite
+                || (GameConst.mapType == MapType.PK && PKManager.enemyGrenadeCount > 0);
+        }
+    }
 
     public bool isMissionType
     {
@@ -143,6 +157,10 @@ public class Enemy : MonoBehaviour
         {
             agent.destination = destination.transform.position;
         }
+        if (status == EnemyStatus.Grenade)
+        {
+            ThrowGrenade();
+        }
     }
 
     void Update()
@@ -171,7 +189,11 @@ public class Enemy : MonoBehaviour
                 }
                 break;
             case EnemyStatus.Show:
-                if (Time.time - markShootTime >= FireRate)
+                if (isThrowingGrenade)
+                {
+                    ChangeStatus(EnemyStatus.Grenade);
+                }
+                else if (Time.time - markShootTime >= FireRate)
                 {
                     Shoot();
                 }
@@ -188,6 +210,12 @@ public class Enemy : MonoBehaviour
                 if (Time.time - markTime >= HideTime)
                 {
                     ChangeStatus(EnemyStatus.Show);
+                }
+                break;
+            case EnemyStatus.Grenade:
+                if (Time.time - markTime >= GRENADE_TIME)
+                {
+                    ChangeStatus(EnemyStatus.Hide);
                 }
                 break;
             case EnemyStatus.Reload:
@@ -208,6 +236,29 @@ public class Enemy : MonoBehaviour
         markShootTime = Time.time;
         bullets--;
         Gun.Shoot();
+    }
+
+    /// <summary>
+    /// A grenade in an arc at the player, where EnemyManager.IsHit says it hits; else it lands short,
+    /// out of its blast's reach. Its blast (BombChecker) hurts the player's body with the gun's
+    /// damage, or in PK with a grenade's, as the player's grenades hurt the opponent.
+    /// </summary>
+    private void ThrowGrenade()
+    {
+        Bomb grenade = GameTools.Create("Bullets/Grenade").GetComponent<Bomb>();
+        grenade.isEnemy = true;
+        Vector3 target = PlayerManager.GetInstance().GetBody().position;
+        if (!EnemyManager.IsHit())
+        {
+            float radius = GameTools.GetComponent<BombChecker>(grenade.gameObject, "BombChecker").Radius;
+            target += (Gun.transform.position - target).normalized * radius * 2f;
+        }
+        bool isPK = GameConst.mapType == MapType.PK;
+        grenade.Init(Gun.transform.position, target, isPK ? GameConst.DAMAGE_GRENADE : Gun.Damage, null);
+        if (isPK)
+        {
+            PKManager.UseGrenade();
+        }
     }
 
     /// <summary>

@@ -124,6 +124,19 @@ public class ModeTests : System.IDisposable
 	}
 
 	[Fact]
+	public void AGrenadierThrowsItsGrenadeAtThePlayer()
+	{
+		// Map 1-5's grenadier: 15 damage times the map's multiple of 2.
+		PlayMap(4);
+		Engine.RunSeconds(2f);
+		Assert.True(GameRun.IsShown("Grenade(Clone)"));
+		Assert.Equal(1f, HP());
+		Engine.RunSeconds(1f);
+		Assert.False(GameRun.IsShown("Grenade(Clone)"));
+		Assert.Equal(0.7f, HP(), 3);
+	}
+
+	[Fact]
 	public void AShotOilBarrelKillsTheEnemyBesideIt()
 	{
 		PlayMap(2);
@@ -257,6 +270,8 @@ public class ModeTests : System.IDisposable
 		Assert.Equal("Bob", opponent.showName);
 		Assert.Equal(PKManager.GetHitRate(), EnemyManager.GetInstance().HitRate);
 		Assert.InRange(HP(), 0.01f, 0.99f);
+		// The opponent opens with its PK grenades: two of three thrown by now.
+		Assert.Equal(1, PKManager.enemyGrenadeCount);
 
 		PlayerManager first = PlayerManager.GetInstance();
 		first.GetPlayer().playerBody.ApplyDamage(GameConst.PK_HP);
