@@ -277,6 +277,7 @@ public class PlayerController : MonoBehaviour
     {
         Equipment weapon = GuideManager.GetTryWeapon();
         CreateWeapon(weapon);
+        GuideManager.StepContinue();
     }
 
     /// <summary>

@@ -62,11 +62,18 @@ public class PopupGift : PanelBasic
 		{
 			SystemManager.GetGift(GetGift(DataManager.GetTimeLine().line), true);
 		}
-		Close(null);
+		OnButtonClose();
 	}
 
+	/// <summary>
+	/// On a new day the guide's first step waits for the gift (PanelTop).
+	/// </summary>
 	private void OnButtonClose()
 	{
 		Close(null);
+		if (GuideManager.IsInStep(0))
+		{
+			GuideManager.StepContinue(0f);
+		}
 	}
 }

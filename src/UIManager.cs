@@ -136,6 +136,11 @@ public class UIManager : MonoBehaviour
 		return this.oldPanelName;
 	}
 
+	public string GetCurrentPanel()
+	{
+		return this.currentPanelName;
+	}
+
 	public void ClosePanel(string name, PanelBasic nextPanel)
 	{
 		if (this.mPanels.ContainsKey(name))
@@ -317,13 +322,14 @@ public class UIManager : MonoBehaviour
 		messageHelp.Init();
 	}
 
-	public static void ShowTalk(string text, ItemTalk.OnFinish of)
+	public static ItemTalk ShowTalk(string text, ItemTalk.OnFinish of)
 	{
 		// Here the in-game layer wins whenever it exists and is active, the reverse of the other
 		// pop-ups that check whether the menu is active.
 		GameObject parent = (!(GameUIManager.panelEffects != null) || !GameUIManager.panelEffects.activeSelf) ? UIManager.panelEffects.gameObject : GameUIManager.panelEffects;
 		ItemTalk itemTalk = (ItemTalk)UIManager.instance.LoadItem("Item_Talk", parent);
 		itemTalk.Init(text, of);
+		return itemTalk;
 	}
 
 	public static void ShowEffect(EffectType type, GameObject parent, bool isInParent = true)
