@@ -53,6 +53,25 @@ public static class GameRun
 		Tap("Panel_Init/Buttons/Button_Any");
 	}
 
+	/// <summary>
+	/// The Normal map at index chosen as the map panel chooses it, then loaded behind the loading
+	/// panel as Play does.
+	/// </summary>
+	public static string PlayLevel(int index, int guideStep)
+	{
+		string dataPath = NewDataPath();
+		StartToMainMenu(dataPath);
+		SystemManager.GetPlayerData().guideStep = guideStep;
+		Map map = SystemManager.GetPlayerData().maps[index][(int)MapDifficulty.Normal];
+		GameConst.currentDifficulty = MapDifficulty.Normal;
+		GameConst.mapType = map.mapType;
+		GameConst.currentMap = map;
+		GameConst.levelID = map.index + 1;
+		SystemManager.LoadScene(GameConst.mapData[map.index, 2], false);
+		Engine.RunSeconds(1f);
+		return dataPath;
+	}
+
 	public static void Tap(string path)
 	{
 		GameObject target = Engine.Find(path);

@@ -19,19 +19,6 @@ public class GuideTests
 		Engine.RunSeconds(1f);
 	}
 
-	private static void PlayLevel(int index, int guideStep)
-	{
-		GameRun.StartToMainMenu(GameRun.NewDataPath());
-		SystemManager.GetPlayerData().guideStep = guideStep;
-		Map map = SystemManager.GetPlayerData().maps[index][(int)MapDifficulty.Normal];
-		GameConst.currentDifficulty = MapDifficulty.Normal;
-		GameConst.mapType = map.mapType;
-		GameConst.currentMap = map;
-		GameConst.levelID = map.index + 1;
-		SystemManager.LoadScene(GameConst.mapData[map.index, 2], false);
-		Engine.RunSeconds(1f);
-	}
-
 	private static string CurrentGun()
 	{
 		return GunHandler.GetInstance().GetCurrentGun().name;
@@ -79,7 +66,7 @@ public class GuideTests
 	[Fact]
 	public void TheFirstLevelsStepsHoldTheGameAndTheCoverStepWaitsForTheSecondWave()
 	{
-		PlayLevel(0, 4);
+		GameRun.PlayLevel(0, 4);
 		Engine.RunSeconds(1f);
 		Assert.Equal("Drag to aim at the enemy", GameRun.Label(TALK + "Label_Text"));
 		Assert.Equal(0f, Time.timeScale);
@@ -130,7 +117,7 @@ public class GuideTests
 	[Fact]
 	public void ATryLevelLendsItsWeaponAndThenOffersIt()
 	{
-		PlayLevel(6, 100);
+		GameRun.PlayLevel(6, 100);
 		Equipment weapon = TryWeaponManager.GetWeapon();
 		Assert.Equal("Gun4_SiShen(Clone)", CurrentGun());
 		UICamera.Press(Engine.Find(HUD + "Button_Fire"), true);

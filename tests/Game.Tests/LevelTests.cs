@@ -18,17 +18,7 @@ public class LevelTests
 	/// </summary>
 	private static string PlayLevel(int guideStep = 100)
 	{
-		string dataPath = GameRun.NewDataPath();
-		GameRun.StartToMainMenu(dataPath);
-		SystemManager.GetPlayerData().guideStep = guideStep;
-		Map map = SystemManager.GetPlayerData().maps[0][(int)MapDifficulty.Normal];
-		GameConst.currentDifficulty = MapDifficulty.Normal;
-		GameConst.mapType = map.mapType;
-		GameConst.currentMap = map;
-		GameConst.levelID = map.index + 1;
-		SystemManager.LoadScene(GameConst.mapData[map.index, 2], false);
-		Engine.RunSeconds(1f);
-		return dataPath;
+		return GameRun.PlayLevel(0, guideStep);
 	}
 
 	/// <summary>
