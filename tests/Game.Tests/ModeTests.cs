@@ -315,7 +315,7 @@ public class ModeTests : System.IDisposable
 	[Fact]
 	public void TargetPracticeCountsTheTargetsShotAndEndsAfterTheLastGroup()
 	{
-		PlayMap(6, true, MapType.Target);
+		PlayMap(7, true, MapType.Target);
 		Assert.Equal("999/999", GameRun.Label(HUD + "Label_BulletCount"));
 		UICamera.Press(Engine.Find(FIRE), true);
 		Engine.RunSeconds(1.5f);
