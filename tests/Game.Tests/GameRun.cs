@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -11,6 +12,8 @@ using Xunit;
 /// </summary>
 public static class GameRun
 {
+	private const string LEVEL_UI = "GameUIManager(Clone)/UI Root/";
+
 	/// <summary>
 	/// The project's Assets, and the test level beside the tests (GAME_ASSETS), as the host reads them.
 	/// </summary>
@@ -54,22 +57,55 @@ public static class GameRun
 	}
 
 	/// <summary>
-	/// The Normal map at index chosen as the map panel chooses it, then loaded behind the loading
-	/// panel as Play does.
+	/// A new profile at the given guide step, then the Normal map at index loaded (LoadLevel).
 	/// </summary>
 	public static string PlayLevel(int index, int guideStep)
 	{
 		string dataPath = NewDataPath();
 		StartToMainMenu(dataPath);
 		SystemManager.GetPlayerData().guideStep = guideStep;
+		LoadLevel(index);
+		return dataPath;
+	}
+
+	/// <summary>
+	/// The Normal map at index chosen as the map panel chooses it (of the given type, else its own),
+	/// then loaded behind the loading panel as Play does.
+	/// </summary>
+	public static void LoadLevel(int index, MapType? mapType = null)
+	{
 		Map map = SystemManager.GetPlayerData().maps[index][(int)MapDifficulty.Normal];
 		GameConst.currentDifficulty = MapDifficulty.Normal;
-		GameConst.mapType = map.mapType;
+		GameConst.mapType = mapType ?? map.mapType;
 		GameConst.currentMap = map;
 		GameConst.levelID = map.index + 1;
 		SystemManager.LoadScene(GameConst.mapData[map.index, 2], false);
 		Engine.RunSeconds(1f);
-		return dataPath;
+	}
+
+	public static void RunUntilShown(string path)
+	{
+		for (int i = 0; i < 3000 && !IsShown(path); i++)
+		{
+			Engine.RunFrames(1);
+		}
+	}
+
+	/// <summary>
+	/// The player's HP on the level's HUD, 0 to 1.
+	/// </summary>
+	public static float HP()
+	{
+		return Engine.Find(LEVEL_UI + "Panel_Game/Slider_HP").GetComponent<UISlider>().value;
+	}
+
+	/// <summary>
+	/// The damage numbers on the level's effects layer.
+	/// </summary>
+	public static int[] Damages()
+	{
+		return Engine.Find(LEVEL_UI + "Panel_Effects").GetComponentsInChildren<ItemDamage>()
+			.Select(d => int.Parse(d.transform.FindChild("ParentLabel/Label_Damage").GetComponent<UILabel>().text)).ToArray();
 	}
 
 	public static void Tap(string path)

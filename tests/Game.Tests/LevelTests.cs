@@ -37,30 +37,11 @@ public class LevelTests
 		GameRun.Tap(FIRE);
 	}
 
-	private static void RunUntilShown(string path)
-	{
-		for (int i = 0; i < 3000 && !GameRun.IsShown(path); i++)
-		{
-			Engine.RunFrames(1);
-		}
-	}
-
-	private static float HP()
-	{
-		return Engine.Find(HUD + "Slider_HP").GetComponent<UISlider>().value;
-	}
-
-	private static int[] Damages()
-	{
-		return Engine.Find(UI + "Panel_Effects").GetComponentsInChildren<ItemDamage>()
-			.Select(d => int.Parse(d.transform.FindChild("ParentLabel/Label_Damage").GetComponent<UILabel>().text)).ToArray();
-	}
-
 	private static void WinLevel()
 	{
 		ShootBodyThenHead();
 		UICamera.Press(Engine.Find(FIRE), true);
-		RunUntilShown(WIN + "Button_Any");
+		GameRun.RunUntilShown(WIN + "Button_Any");
 	}
 
 	[Fact]
@@ -90,7 +71,7 @@ public class LevelTests
 	{
 		PlayLevel();
 		ShootBodyThenHead();
-		int[] damages = Damages();
+		int[] damages = GameRun.Damages();
 		Assert.InRange(damages[0], 90, 109);
 		Assert.InRange(damages[1], 290, 309);
 		Assert.Equal("23/25", GameRun.Label(HUD + "Label_BulletCount"));
@@ -106,21 +87,21 @@ public class LevelTests
 	{
 		PlayLevel();
 		Engine.RunSeconds(6f);
-		Assert.InRange(HP(), 0.01f, 0.99f);
+		Assert.InRange(GameRun.HP(), 0.01f, 0.99f);
 		Assert.True(GameRun.IsShown(UI + "Panel_Effects/ItemHiView(Clone)"));
 		const string REVIVAL = UI + "Panel_Effects/Message_Revival(Clone)/";
-		RunUntilShown(REVIVAL + "Button_Accept");
+		GameRun.RunUntilShown(REVIVAL + "Button_Accept");
 		Assert.Equal(0f, Time.timeScale);
 		int gems = SystemManager.GetGemCount(), coins = SystemManager.GetCoinCount();
 		GameRun.Tap(REVIVAL + "Button_Accept");
 		Assert.Equal(gems - GameConst.REVIVAL_PRICE, SystemManager.GetGemCount());
-		Assert.Equal(1f, HP());
+		Assert.Equal(1f, GameRun.HP());
 		Assert.True(GameConst.isInvincible);
 		Assert.True(GameRun.IsShown(UI + "Panel_Effects/Item_Revive_Countdown(Clone)"));
 		Engine.RunSeconds(2f);
-		Assert.Equal(1f, HP());
+		Assert.Equal(1f, GameRun.HP());
 
-		RunUntilShown(REVIVAL + "Button_Cancel");
+		GameRun.RunUntilShown(REVIVAL + "Button_Cancel");
 		GameRun.Tap(REVIVAL + "Button_Cancel");
 		Assert.Equal("Player death", GameRun.Label(UI + "Panel_GameFinish/Lose/Info_General/Label_Desc"));
 		Assert.False(GameRun.IsShown(HUD + "Label_Time"));
@@ -167,7 +148,7 @@ public class LevelTests
 		PlayLevel(0);
 		WinLevel();
 		const string GIFT = UI + "Panel_Effects/Message_LevelGift(Clone)/";
-		RunUntilShown(GIFT + "Items/Item_LevelGift3");
+		GameRun.RunUntilShown(GIFT + "Items/Item_LevelGift3");
 		Assert.False(GameRun.IsShown(GIFT + "Button_GetAll"));
 		int coins = SystemManager.GetCoinCount(), gems = SystemManager.GetGemCount();
 		GameRun.Tap(GIFT + "Items/Item_LevelGift3");

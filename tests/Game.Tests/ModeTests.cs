@@ -25,23 +25,8 @@ public class ModeTests : System.IDisposable
 			GameRun.StartToMainMenu(GameRun.NewDataPath());
 		}
 		SystemManager.GetPlayerData().guideStep = 100;
-		Map map = SystemManager.GetPlayerData().maps[index][(int)MapDifficulty.Normal];
-		GameConst.currentDifficulty = MapDifficulty.Normal;
-		GameConst.mapType = mapType ?? map.mapType;
-		GameConst.currentMap = map;
-		GameConst.levelID = map.index + 1;
-		SystemManager.LoadScene(GameConst.mapData[map.index, 2], false);
-		Engine.RunSeconds(1f);
+		GameRun.LoadLevel(index, mapType);
 	}
-
-	private static void RunUntilShown(string path)
-	{
-		for (int i = 0; i < 3000 && !GameRun.IsShown(path); i++)
-		{
-			Engine.RunFrames(1);
-		}
-	}
-
 	/// <summary>
 	/// Sniper map 1-4 (a target ahead, a stranger aside) with a sniper rifle as the main weapon, up
 	/// from cover and the scope on; one shot is then fired where the aim is.
@@ -92,17 +77,6 @@ public class ModeTests : System.IDisposable
 		data.guideStep = 100;
 	}
 
-	private static int[] Damages()
-	{
-		return Engine.Find(UI + "Panel_Effects").GetComponentsInChildren<ItemDamage>()
-			.Select(d => int.Parse(d.transform.FindChild("ParentLabel/Label_Damage").GetComponent<UILabel>().text)).ToArray();
-	}
-
-	private static float HP()
-	{
-		return Engine.Find(HUD + "Slider_HP").GetComponent<UISlider>().value;
-	}
-
 	[Fact]
 	public void AGrenadeDamagesTheTwoEnemiesInItsBlastAndNotTheFarOne()
 	{
@@ -117,8 +91,8 @@ public class ModeTests : System.IDisposable
 		Engine.RunSeconds(1f);
 		Assert.False(GameRun.IsShown("Grenade(Clone)"));
 		Assert.False(GameRun.IsShown("ParabolaLine(Clone)"));
-		Assert.Equal(2, Damages().Length);
-		Assert.All(Damages(), d => Assert.InRange(d, 1400, 1600));
+		Assert.Equal(2, GameRun.Damages().Length);
+		Assert.All(GameRun.Damages(), d => Assert.InRange(d, 1400, 1600));
 		Assert.Equal(3, Enemy.GetEnemies().Count);
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -130,10 +104,10 @@ public class ModeTests : System.IDisposable
 		PlayMap(4);
 		Engine.RunSeconds(2f);
 		Assert.True(GameRun.IsShown("Grenade(Clone)"));
-		Assert.Equal(1f, HP());
+		Assert.Equal(1f, GameRun.HP());
 		Engine.RunSeconds(1f);
 		Assert.False(GameRun.IsShown("Grenade(Clone)"));
-		Assert.Equal(0.7f, HP(), 3);
+		Assert.Equal(0.7f, GameRun.HP(), 3);
 	}
 
 	[Fact]
@@ -155,7 +129,7 @@ public class ModeTests : System.IDisposable
 	{
 		PlayMap(1);
 		Engine.RunSeconds(5f);
-		Assert.InRange(HP(), 0.01f, 0.99f);
+		Assert.InRange(GameRun.HP(), 0.01f, 0.99f);
 		float hp = PlayerManager.GetInstance().GetHP();
 		PropManager.GetProp(PropType.Blood).count = 1;
 		GameRun.Tap(BUTTONS + "Button_Blood");
@@ -182,7 +156,7 @@ public class ModeTests : System.IDisposable
 		Engine.RunSeconds(1.5f);
 		Assert.True(GameRun.IsShown("Bullets_Show(Clone)"));
 		Assert.Equal(0f, Time.timeScale);
-		RunUntilShown(FINISH + "Win/Button_Any");
+		GameRun.RunUntilShown(FINISH + "Win/Button_Any");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal("Stranger", Enemy.GetEnemies().Single().showName);
 		Assert.True(SystemManager.GetPlayerData().maps[4][0].isOpen);
@@ -210,7 +184,7 @@ public class ModeTests : System.IDisposable
 		Engine.RunSeconds(3f);
 		Assert.False(GameRun.IsShown(UI + "Panel_Effects/Message_Boss_Warning(Clone)"));
 		UICamera.Press(Engine.Find(FIRE), true);
-		RunUntilShown(FINISH + "Win/Button_Any");
+		GameRun.RunUntilShown(FINISH + "Win/Button_Any");
 		Assert.Equal(1, StatisticsManager.GetEnemyCount());
 		Assert.Empty(Engine.Exceptions);
 	}
@@ -241,7 +215,7 @@ public class ModeTests : System.IDisposable
 		Assert.Equal(new float[] { 20, 26, 32 }, damages);
 		Assert.Equal("Wave 4", GameRun.Label(HUD + "Label_Wave"));
 
-		RunUntilShown(UI + "Panel_Effects/Message_Revival(Clone)/Button_Cancel");
+		GameRun.RunUntilShown(UI + "Panel_Effects/Message_Revival(Clone)/Button_Cancel");
 		GameRun.Tap(UI + "Panel_Effects/Message_Revival(Clone)/Button_Cancel");
 		Assert.Equal("3", GameRun.Label(FINISH + "Endless/Condition/Label_WaveCount"));
 		Assert.Equal("3", GameRun.Label(FINISH + "Endless/Condition/Label_KillCount"));
@@ -269,7 +243,7 @@ public class ModeTests : System.IDisposable
 		Enemy opponent = Enemy.GetEnemies().Single();
 		Assert.Equal("Bob", opponent.showName);
 		Assert.Equal(PKManager.GetHitRate(), EnemyManager.GetInstance().HitRate);
-		Assert.InRange(HP(), 0.01f, 0.99f);
+		Assert.InRange(GameRun.HP(), 0.01f, 0.99f);
 		// The opponent opens with its PK grenades: two of three thrown by now.
 		Assert.Equal(1, PKManager.enemyGrenadeCount);
 
@@ -278,11 +252,11 @@ public class ModeTests : System.IDisposable
 		Assert.Equal(1, PKManager.playerCount);
 		Engine.RunSeconds(GameConst.PK_REVIVE_TIME + 0.1f);
 		Assert.NotSame(first, PlayerManager.GetInstance());
-		Assert.Equal(1f, HP());
+		Assert.Equal(1f, GameRun.HP());
 
 		GunHandler.GetInstance().GetCurrentGun().Damage = 10000;
 		UICamera.Press(Engine.Find(FIRE), true);
-		RunUntilShown(FINISH + "Win/Button_Any");
+		GameRun.RunUntilShown(FINISH + "Win/Button_Any");
 		Assert.Equal(0, PKManager.enemyCount);
 		Assert.Equal("0[73c30f]+[-]20", GameRun.Label(FINISH + "Win/PK/Label_Score"));
 		Assert.Equal(1, SystemManager.GetPlayerData().pkWinCountInToday);
@@ -303,7 +277,7 @@ public class ModeTests : System.IDisposable
 		Engine.RunSeconds(1f);
 		Assert.Equal("Tank0", Application.loadedLevelName);
 		UICamera.Press(Engine.Find(FIRE), true);
-		RunUntilShown(FINISH + "Win/Button_Any");
+		GameRun.RunUntilShown(FINISH + "Win/Button_Any");
 		Engine.RunSeconds(1f);
 		TankController tank = PlayerManager.GetInstance().GetTank();
 		Assert.Same(EnemyManager.GetInstance().playerPoints[1], tank.GetDestination());
@@ -323,7 +297,7 @@ public class ModeTests : System.IDisposable
 		Assert.Equal(2, StatisticsManager.GetEnemyCount());
 		Engine.RunSeconds(1f);
 		Assert.False(GameRun.IsShown("TargetObject(Clone)"));
-		RunUntilShown(FINISH + "Target/Button_Any");
+		GameRun.RunUntilShown(FINISH + "Target/Button_Any");
 		Assert.Equal("2", GameRun.Label(FINISH + "Target/Reward/Label_Coin"));
 		Assert.Empty(Engine.Exceptions);
 	}
