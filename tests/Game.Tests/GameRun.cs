@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -106,6 +108,35 @@ public static class GameRun
 	{
 		return Engine.Find(LEVEL_UI + "Panel_Effects").GetComponentsInChildren<ItemDamage>()
 			.Select(d => int.Parse(d.transform.FindChild("ParentLabel/Label_Damage").GetComponent<UILabel>().text)).ToArray();
+	}
+
+	/// <summary>
+	/// The game-server stand-in on a free port of this machine; url is its address.
+	/// </summary>
+	public static GameServer StartServer(out string url)
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		GameServer server = new GameServer();
+		server.Start(port);
+		url = "http://127.0.0.1:" + port + "/";
+		return server;
+	}
+
+	/// <summary>
+	/// A fresh profile at the main menu with both modes open, talking to the server at url, named as
+	/// given.
+	/// </summary>
+	public static PlayerData StartOnline(string url, string name)
+	{
+		StartToMainMenu(NewDataPath());
+		Engine.Find("Managers").GetComponent<DebugManager>().serverURL = url;
+		PlayerData data = SystemManager.GetPlayerData();
+		data.isEndlessModeUnlock = data.isPKModeUnlock = true;
+		data.name = name;
+		return data;
 	}
 
 	public static void Tap(string path)

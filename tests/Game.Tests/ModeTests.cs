@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -63,20 +61,10 @@ public class ModeTests : System.IDisposable
 
 	private void StartOnline()
 	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		server = new GameServer();
-		server.Start(port);
-		GameRun.StartToMainMenu(GameRun.NewDataPath());
-		Engine.Find("Managers").GetComponent<DebugManager>().serverURL = "http://127.0.0.1:" + port + "/";
-		PlayerData data = SystemManager.GetPlayerData();
-		data.isEndlessModeUnlock = data.isPKModeUnlock = true;
-		data.name = "Ann";
-		data.guideStep = 100;
+		string url;
+		server = GameRun.StartServer(out url);
+		GameRun.StartOnline(url, "Ann").guideStep = 100;
 	}
-
 	[Fact]
 	public void AGrenadeDamagesTheTwoEnemiesInItsBlastAndNotTheFarOne()
 	{

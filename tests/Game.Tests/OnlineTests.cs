@@ -1,6 +1,4 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -13,16 +11,12 @@ public class OnlineTests : IDisposable
 	private const string PK_RANK = "Panel_PK_Rank(Clone)/";
 	private const string PK_INFO = "Panel_Loading/Info_PK/";
 
-	private readonly GameServer server = new GameServer();
-	private readonly int port;
+	private readonly GameServer server;
+	private readonly string url;
 
 	public OnlineTests()
 	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		server.Start(port);
+		server = GameRun.StartServer(out url);
 	}
 
 	public void Dispose()
@@ -30,17 +24,9 @@ public class OnlineTests : IDisposable
 		server.Stop();
 	}
 
-	/// <summary>
-	/// A fresh profile at the main menu with both modes open, talking to the server, named as given.
-	/// </summary>
 	private PlayerData Start(string name)
 	{
-		GameRun.StartToMainMenu(GameRun.NewDataPath());
-		Engine.Find("Managers").GetComponent<DebugManager>().serverURL = "http://127.0.0.1:" + port + "/";
-		PlayerData data = SystemManager.GetPlayerData();
-		data.isEndlessModeUnlock = data.isPKModeUnlock = true;
-		data.name = name;
-		return data;
+		return GameRun.StartOnline(url, name);
 	}
 
 	private static void Upload(PlayerData data, string name, int waves, int kills)
