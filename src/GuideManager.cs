@@ -3,8 +3,9 @@ using UnityEngine;
 /// <summary>
 /// Runs the tutorial: the step number is kept in the profile (100 once the guide is done). A talk
 /// shows once the code has continued its step and the player is where it belongs; a highlight
-/// shows while the widget it points at is on screen. The player's action that the step asks for
-/// marks it done and moves to the next one (GuideStep holds the steps).
+/// shows while the widget it points at is on screen (once continued, for a step that waits for the
+/// code). The player's action that the step asks for marks it done and moves to the next one
+/// (GuideStep holds the steps).
 /// </summary>
 public class GuideManager : MonoBehaviour
 {
@@ -31,6 +32,8 @@ public class GuideManager : MonoBehaviour
 	{
 		instance = this;
 		isGuiding = false;
+		// A step saved inside a level begins that level's part again (its first step sets the guns up).
+		SystemManager.GetPlayerData().guideStep = GuideStep.GetLevelStart(GetStep());
 	}
 
 	void Update()
@@ -53,7 +56,7 @@ public class GuideManager : MonoBehaviour
 			}
 			return;
 		}
-		UISprite target = step != null ? step.GetPointTarget() : null;
+		UISprite target = step != null && (isContinued || !step.isWaiting) ? step.GetPointTarget() : null;
 		if (target == pointTarget && (target == null || panelGuide != null))
 		{
 			return;
@@ -98,7 +101,7 @@ public class GuideManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Ends the current step and, after the delay, shows the next one.
+	/// Ends the current step and, after the delay, shows the next one unless the code continues it.
 	/// </summary>
 	public static void StepDone(float delay = 0f)
 	{
@@ -112,7 +115,11 @@ public class GuideManager : MonoBehaviour
 		instance.Hide();
 		SystemManager.GetPlayerData().guideStep = GuideStep.GetNext(GetStep());
 		SystemManager.UpdatePlayerData();
-		StepContinue(delay);
+		GuideStep next = GuideStep.Get(GetStep());
+		if (next == null || !next.isWaiting)
+		{
+			StepContinue(delay);
+		}
 	}
 
 	private void ShowStep()
@@ -178,7 +185,7 @@ public class GuideManager : MonoBehaviour
 	/// </summary>
 	private void OnTouchTarget()
 	{
-		GuideStep step = GuideStep.Find(GetStep());
+		GuideStep step = GuideStep.Get(GetStep());
 		if (step != null && step.isTapDone && pointTarget != null && UIButton.current.gameObject == pointTarget.gameObject)
 		{
 			StepDone();

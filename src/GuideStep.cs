@@ -22,23 +22,24 @@ public class GuideStep
 	public GetTarget target;		// null for a talk
 	public bool isTapDone;			// no code ends it: the tap on its target does
 	public bool isTryWeapon;
+	public bool isWaiting;			// shows only once the code continues it (GuideManager.StepContinue)
 	public OnDone onDone;
 
 	private static readonly GuideStep[] steps = new GuideStep[] {
-		Talk(0, "Panel_Main", "Tap here to start the training"),
+		Waits(Talk(0, "Panel_Main", "Tap here to start the training")),
 		Point(2, "Panel_Main", "Tap Campaign", UIManager.GetModeGeneral),
 		Point(3, "Panel_Map", "Tap Play", UIManager.GetMapPlayButton),
 		Point(3, "Panel_Ready", "Tap Play", UIManager.GetReadyPlayButton),
-		Talk(4, 1, 0, "Drag to aim at the enemy"),
+		Waits(Talk(4, 1, 0, "Drag to aim at the enemy")),
 		Hud(5, 1, 0, "Tap Fire to shoot", "Button_Fire"),
-		Hud(7, 1, 0, "Tap Reload to fill the gun", "Button_Reload"),
-		Hud(8, 1, 2, "Tap Cover to hide from fire", "Button_Squat"),
+		Waits(Hud(7, 1, 0, "Tap Reload to fill the gun", "Button_Reload")),
+		Waits(Hud(8, 1, 2, "Tap Cover to hide from fire", "Button_Squat")),
 		TryWeapon(13, 1, "Tap the new gun to try it"),
-		TapDone(Point(15, "Panel_Map", "Tap Play", UIManager.GetMapPlayButton)),
+		Waits(TapDone(Point(15, "Panel_Map", "Tap Play", UIManager.GetMapPlayButton))),
 		TapDone(Point(16, "Panel_Ready", "Tap Play", UIManager.GetReadyPlayButton)),
-		Hud(18, 2, 1, "Tap Switch to change guns", "Button_Switch"),
-		Point(29, "Panel_Map", "Tap Back", UIManager.GetButtonBack),
-		Talk(30, "Panel_Main", "Tap here, then upgrade your gun"),
+		Waits(Hud(18, 2, 1, "Tap Switch to change guns", "Button_Switch")),
+		Waits(Point(29, "Panel_Map", "Tap Back", UIManager.GetButtonBack)),
+		Talk(30, "Panel_Main", "Tap here, then upgrade your gun"),	// Back shows Panel_Main before it ends 29: StepDone continues it
 		Point(31, "Panel_Main", "Tap Upgrade", UIManager.GetMenuUpgradeLevel),
 		Point(32, "Panel_UpgradeLevel", "Tap a card slot", UIManager.GetUpgradeItem),
 		Point(33, "Panel_ExpCards", "Tap an exp card", UIManager.GetExpCard),
@@ -46,12 +47,12 @@ public class GuideStep
 		Point(35, "Panel_UpgradeLevel", "Tap Upgrade", UIManager.GetButtonUpgradeLevel),
 		Point(38, "Panel_UpgradeLevel", "Tap Back", UIManager.GetButtonBack),
 		Point(39, "Panel_Main", "Tap Campaign", UIManager.GetModeGeneral),
-		Talk(40, 3, 1, "Tap Grenade to throw a grenade"),
-		Talk(43, 4, 1, "Tap Scope to aim with the rifle"),
-		Talk(46, 5, 1, "Tap Blood to heal when hurt"),
-		Talk(49, 6, 0, "Tap here: this level lends you a gun"),
+		Waits(Talk(40, 3, 1, "Tap Grenade to throw a grenade")),
+		Waits(Talk(43, 4, 1, "Tap Scope to aim with the rifle")),
+		Waits(Talk(46, 5, 1, "Tap Blood to heal when hurt")),
+		Waits(Talk(49, 6, 0, "Tap here: this level lends you a gun")),
 		TryWeapon(52, 6, "Tap the lent gun to use it"),
-		Talk(53, "Panel_Map", "Tap here to end the training"),
+		Waits(Talk(53, "Panel_Map", "Tap here to end the training")),
 	};
 
 	private static GuideStep Talk(int step, string panel, string text)
@@ -81,6 +82,12 @@ public class GuideStep
 	private static GuideStep TapDone(GuideStep guideStep)
 	{
 		guideStep.isTapDone = true;
+		return guideStep;
+	}
+
+	private static GuideStep Waits(GuideStep guideStep)
+	{
+		guideStep.isWaiting = true;
 		return guideStep;
 	}
 
@@ -142,6 +149,22 @@ public class GuideStep
 			}
 		}
 		return DONE;
+	}
+
+	/// <summary>
+	/// A step inside a level goes back to the first step of that level, where its part begins again.
+	/// </summary>
+	public static int GetLevelStart(int step)
+	{
+		GuideStep current = Get(step);
+		foreach (GuideStep guideStep in steps)
+		{
+			if (current != null && current.panel == null && guideStep.level == current.level)
+			{
+				return guideStep.step;
+			}
+		}
+		return step;
 	}
 
 	private bool IsHere()

@@ -8,6 +8,7 @@ public class GuideTests
 	private const string TALK = "Item_Talk(Clone)/";
 	private const string POINT = "Panel_Guide(Clone)/Point/Label_Text";
 	private const string HUD = "GameUIManager(Clone)/UI Root/Panel_Game/Buttons/";
+	private const string BULLETS = "GameUIManager(Clone)/UI Root/Panel_Game/Label_BulletCount";
 
 	private static void CloseGiftAndTapTalk()
 	{
@@ -64,9 +65,15 @@ public class GuideTests
 	}
 
 	[Fact]
-	public void TheFirstLevelsStepsHoldTheGameAndTheCoverStepWaitsForTheSecondWave()
+	public void ARestartInsideTheFirstLevelReplaysItsStepsReloadAtFiveRoundsCoverAtTheSecondWave()
 	{
-		GameRun.PlayLevel(0, 4);
+		string dataPath = GameRun.NewDataPath();
+		GameRun.StartToMainMenu(dataPath);
+		SystemManager.GetPlayerData().guideStep = 7;
+		SystemManager.UpdatePlayerData();
+		GameRun.StartToMainMenu(dataPath);
+		Assert.Equal(4, GuideManager.GetStep());
+		GameRun.LoadLevel(0);
 		Engine.RunSeconds(1f);
 		Assert.Equal("Drag to aim at the enemy", GameRun.Label(TALK + "Label_Text"));
 		Assert.Equal(0f, Time.timeScale);
@@ -74,6 +81,17 @@ public class GuideTests
 		Engine.RunSeconds(1f);
 		Assert.Equal("Tap Fire to shoot", GameRun.Label(POINT));
 		GameRun.Tap(HUD + "Button_Fire");
+		Assert.Equal(7, GuideManager.GetStep());
+		// Aimed away from the enemies the rounds go without a kill; Reload waits for 5 left.
+		while (GameRun.Label(BULLETS) != "5/25")
+		{
+			Assert.False(GameRun.IsShown(POINT));
+			Input.Drag(new Vector2(640, 300), new Vector2(640, 400), 1);
+			GameRun.Tap(HUD + "Button_Fire");
+		}
+		Engine.RunSeconds(2f);
+		Assert.Equal("Tap Reload to fill the gun", GameRun.Label(POINT));
+		Assert.Equal(0f, Time.timeScale);
 		GameRun.Tap(HUD + "Button_Reload");
 		Assert.Equal(8, GuideManager.GetStep());
 		Assert.False(GameRun.IsShown(POINT));
@@ -84,7 +102,9 @@ public class GuideTests
 		{
 			Engine.RunFrames(1);
 		}
-		Engine.RunSeconds(1.5f);
+		Engine.RunSeconds(0.5f);
+		Assert.False(GameRun.IsShown(POINT));
+		Engine.RunSeconds(2f);
 		Assert.Equal("Tap Cover to hide from fire", GameRun.Label(POINT));
 		Assert.Equal(0f, Time.timeScale);
 		GameRun.Tap(HUD + "Button_Squat");
@@ -93,6 +113,32 @@ public class GuideTests
 		GameRun.Tap("Panel_Guide(Clone)/TryWeapon");
 		Assert.Equal("Gun4_SiShen(Clone)", CurrentGun());
 		Assert.Equal(15, GuideManager.GetStep());
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void AfterTheFirstLevelMapAndReadyLeadToTheSecondWithTheGuidesGuns()
+	{
+		GameRun.StartToMainMenu(GameRun.NewDataPath());
+		SystemManager.GetPlayerData().guideStep = 15;
+		SystemManager.GetPlayerData().maps[1][0].isOpen = true;
+		SystemManager.GetPlayerData().lastMapID[0] = 1;
+		GameRun.Tap("Popup_Gift(Clone)/Button_Close");
+		GameRun.Tap("Buttons_Mode/Button_Mode_General");
+		Engine.RunSeconds(1f);
+		Assert.Equal("Tap Play", GameRun.Label(POINT));
+		GameRun.Tap("Panel_Map(Clone)/Buttons_Down/Button_Play");
+		Engine.RunSeconds(1f);
+		Assert.Equal(16, GuideManager.GetStep());
+		Assert.Equal("Tap Play", GameRun.Label(POINT));
+		GameRun.Tap("Panel_Ready(Clone)/Buttons/Button_Play");
+		Assert.Equal(18, GuideManager.GetStep());
+		Engine.RunSeconds(2f);
+		Assert.Equal("02", Application.loadedLevelName);
+		Assert.Equal("Tap Switch to change guns", GameRun.Label(POINT));
+		Assert.Equal("Gun4_SiShen(Clone)", CurrentGun());
+		GameRun.Tap(HUD + "Button_Switch");
+		Assert.Equal(29, GuideManager.GetStep());
 		Assert.Empty(Engine.Exceptions);
 	}
 
