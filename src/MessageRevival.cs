@@ -46,6 +46,8 @@ public class MessageRevival : MessageBasic
 		if (SystemManager.GetGemCount() < GameConst.REVIVAL_PRICE)
 		{
 			UIManager.ShowCurrencyShop();
+			// The shop's close un-pauses the game; the level still waits here for the answer.
+			((PopupCurrencyShop)FindObjectOfType(typeof(PopupCurrencyShop))).gameObject.SetButton("BackGround/Button_Close", Pause);
 			return;
 		}
 		SystemManager.MinusGem(GameConst.REVIVAL_PRICE);
@@ -56,6 +58,11 @@ public class MessageRevival : MessageBasic
 		{
 			onAccept();
 		}
+	}
+
+	private void Pause()
+	{
+		GameTools.GamePause(true);
 	}
 
 	private void OnButtonCancel()

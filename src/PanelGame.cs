@@ -136,7 +136,7 @@ public class PanelGame : PanelBasic
 	private void UpdateWave()
 	{
 		SetLabel(labelWave, GameConst.mapType == MapType.Endless ? "Wave " + (StatisticsManager.GetWaveCount() + 1)
-			: "Wave " + GameConst.waveIndex + "/" + GameConst.WaveCount);
+			: "Wave " + GameConst.waveIndex + "/" + EnemyManager.GetInstance().WaveCount);
 	}
 
 	/// <summary>

@@ -4,7 +4,7 @@ using UnityEngine;
 /// The ray a gun fires along ("Bullets/RayHit", created by GunNew under its ray point or the player
 /// camera): spreads each shot between SpreadMin and SpreadMax, damages what it hits through
 /// AS_BulletHiter and reports every hit to the gun. An enemy's ray hits the player's body only when
-/// EnemyManager.IsHit says so.
+/// EnemyManager.IsHit says so, and stops at the map's cover (LAYER_GAME_BG) on the way.
 /// </summary>
 public class RayEmitter : MonoBehaviour
 {
@@ -46,7 +46,7 @@ public class RayEmitter : MonoBehaviour
             ray = new Ray(transform.position, PlayerManager.GetInstance().GetBodyPosition() - transform.position);
             if (EnemyManager.IsHit())
             {
-                Physics.Raycast(ray, out hit, RANGE, 1 << GameConst.LAYER_PLAYER_BODY);
+                Physics.Raycast(ray, out hit, RANGE, 1 << GameConst.LAYER_PLAYER_BODY | 1 << GameConst.LAYER_GAME_BG);
             }
         }
         else
