@@ -83,27 +83,48 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void ThePlayerIsHitRevivesForGemsAndThenLosesWithoutRewards()
+	public void CoverStopsTheShotsAtTheCrouchedPlayerAndNotAtTheStandingOne()
 	{
 		PlayLevel();
+		Engine.RunSeconds(8f);
+		Assert.Equal(1f, GameRun.HP());
+		GameRun.Tap(HUD + "Buttons/Button_Squat");
 		Engine.RunSeconds(6f);
 		Assert.InRange(GameRun.HP(), 0.01f, 0.99f);
 		Assert.True(GameRun.IsShown(UI + "Panel_Effects/ItemHiView(Clone)"));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void ThePlayerRevivesForGemsBoughtInTheShopAndThenLosesWithoutRewards()
+	{
+		PlayLevel();
+		GameRun.Tap(HUD + "Buttons/Button_Squat");
 		const string REVIVAL = UI + "Panel_Effects/Message_Revival(Clone)/";
+		const string SHOP = "Popup_CurrencyShop(Clone)/";
 		GameRun.RunUntilShown(REVIVAL + "Button_Accept");
 		Assert.Equal(0f, Time.timeScale);
-		int gems = SystemManager.GetGemCount(), coins = SystemManager.GetCoinCount();
+		int coins = SystemManager.GetCoinCount();
+		SystemManager.AddGem(10 - SystemManager.GetGemCount());
 		GameRun.Tap(REVIVAL + "Button_Accept");
-		Assert.Equal(gems - GameConst.REVIVAL_PRICE, SystemManager.GetGemCount());
+		GameRun.Tap(SHOP + "Items/03/Button_Buy");
+		GameRun.Tap(SHOP + "BackGround/Button_Close");
+		Engine.RunSeconds(2f);
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Single(Engine.Find(UI + "Panel_Effects").GetComponentsInChildren<MessageRevival>());
+		GameRun.Tap(REVIVAL + "Button_Accept");
+		Assert.Equal(110 - GameConst.REVIVAL_PRICE, SystemManager.GetGemCount());
 		Assert.Equal(1f, GameRun.HP());
 		Assert.True(GameConst.isInvincible);
 		Assert.True(GameRun.IsShown(UI + "Panel_Effects/Item_Revive_Countdown(Clone)"));
 		Engine.RunSeconds(2f);
 		Assert.Equal(1f, GameRun.HP());
 
+		GameRun.Tap(HUD + "Buttons/Button_Squat");
 		GameRun.RunUntilShown(REVIVAL + "Button_Cancel");
 		GameRun.Tap(REVIVAL + "Button_Cancel");
 		Assert.Equal("Player death", GameRun.Label(UI + "Panel_GameFinish/Lose/Info_General/Label_Desc"));
+		Assert.False(GameRun.IsShown(REVIVAL + "Button_Cancel"));
 		Assert.False(GameRun.IsShown(HUD + "Label_Time"));
 		Assert.Equal(coins, SystemManager.GetCoinCount());
 		Assert.False(SystemManager.GetPlayerData().maps[1][0].isOpen);

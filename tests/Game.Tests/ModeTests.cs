@@ -37,6 +37,7 @@ public class ModeTests : System.IDisposable
 		PlayMap(3, false);
 		Engine.RunSeconds(3f);
 		Assert.Equal(2, Enemy.GetEnemies().Count);
+		Assert.Equal("Wave 1/1", GameRun.Label(HUD + "Label_Wave"));
 		GameRun.Tap(FIRE);
 		GameRun.Tap(BUTTONS + "Button_Scope");
 		Assert.True(GameConst.isShowScope);
@@ -116,6 +117,7 @@ public class ModeTests : System.IDisposable
 	public void TheMedicalKitRestoresHPAndAPropIsBoughtForGemsWhenNoneAreLeft()
 	{
 		PlayMap(1);
+		GameRun.Tap(BUTTONS + "Button_Squat");
 		Engine.RunSeconds(5f);
 		Assert.InRange(GameRun.HP(), 0.01f, 0.99f);
 		float hp = PlayerManager.GetInstance().GetHP();
