@@ -93,8 +93,9 @@ public class PanelTop : MonoBehaviour {
 
     // Use this for initialization
     private void Start() {
-        // Both handlers are added here and never removed in this class.
+        // The handlers are added here and never removed in this class.
         SystemManager.GetInstance().onUpdatePlayerData += Show;
+        SystemManager.GetInstance().onUpdatePlayerData += ShowPower;
         TimerManager.GetInstance().onUpdateTimer += ShowPower;
         Show();
         ShowPower();

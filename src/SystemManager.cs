@@ -73,6 +73,8 @@ public class SystemManager : MonoBehaviour
 			{
 				playerData = (PlayerData)new XmlSerializer(typeof(PlayerData)).Deserialize(stream);
 			}
+			// The chosen cards come back as copies; the owned cards marked chosen are the ones to spend.
+			playerData.upgradeExpCards = playerData.expCards.FindAll(card => card.isSelect);
 		}
 		else
 		{
@@ -188,6 +190,7 @@ public class SystemManager : MonoBehaviour
 
 	public static void UpdateSale()
 	{
+		GetPlayerData().saleGeneralWeapons.RemoveAll(index => EquipmentManager.GetWeapon(index).isGot);
 		UpdatePlayerData();
 	}
 

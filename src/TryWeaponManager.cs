@@ -29,11 +29,15 @@ public class TryWeaponManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Counts a finished try level and offers the weapon it lent.
+	/// Counts a finished try level and offers the weapon it lent; the main menu offers it until got.
 	/// </summary>
 	public static void StepDone()
 	{
 		SystemManager.GetPlayerData().tryWeaponStep++;
+		if (!GetWeapon().isGot && !SystemManager.GetPlayerData().saleGeneralWeapons.Contains(TRY_WEAPON_INDEX))
+		{
+			SystemManager.GetPlayerData().saleGeneralWeapons.Add(TRY_WEAPON_INDEX);
+		}
 		SystemManager.UpdatePlayerData();
 		if (!GetWeapon().isGot)
 		{

@@ -73,6 +73,25 @@ public class MenuTests
 		Assert.False(BackToMainUntilAnOffer());
 	}
 
+	[Fact]
+	public void TheWeaponOfferOfATryLevelStaysOnTheMainMenuUntilBought()
+	{
+		string dataPath = GameRun.NewDataPath();
+		GameRun.StartToMainMenu(dataPath);
+		Assert.False(GameRun.IsShown(MAIN + "Buttons_Gift/Buttons_Gift/Button_Weapon"));
+		// What the try level's finish calls; its offer is closed unbought.
+		TryWeaponManager.StepDone();
+		GameRun.Tap("Sale_Guide_Try_Weapon(Clone)/Button_Close");
+		Assert.True(GameRun.IsShown(MAIN + "Buttons_Gift/Buttons_Gift/Button_Weapon"));
+
+		GameRun.StartToMainMenu(dataPath);
+		GameRun.Tap(MAIN + "Buttons_Gift/Buttons_Gift/Button_Weapon");
+		Assert.Equal("Sale_Weapon", Engine.Find(SALE + "Sprite_Title").GetComponent<UISprite>().spriteName);
+		GameRun.Tap(SALE + "Button_Buy");
+		Assert.True(TryWeaponManager.GetWeapon().isGot);
+		Assert.False(GameRun.IsShown(MAIN + "Buttons_Gift/Buttons_Gift/Button_Weapon"));
+	}
+
 	private static bool BackToMainUntilAnOffer()
 	{
 		for (int i = 0; i < 10 && !GameRun.IsShown(SALE + "Button_Buy"); i++)

@@ -106,6 +106,27 @@ public class ShopTests
 	}
 
 	[Fact]
+	public void ACardChosenBeforeARestartIsSpentByTheUpgradeAfterIt()
+	{
+		string dataPath = GameRun.NewDataPath();
+		GameRun.StartToMainMenu(dataPath);
+		EquipmentManager.AddExpCard(ExpCardType.Large, 2);
+		GameRun.Tap(MAIN + "Button_Upgrade");
+		GameRun.Tap(LEVEL + "Items/Item_Upgrade0");
+		GameRun.Tap("Panel_ExpCards(Clone)/Items/Items/Item_ExpCard(Clone)");
+		// The next change of the profile saves the choice with it.
+		SystemManager.UpdatePlayerData();
+
+		GameRun.StartToMainMenu(dataPath);
+		GameRun.Tap(MAIN + "Button_Upgrade");
+		Assert.Equal("EXP card (l)", GameRun.Label(LEVEL + "Items/Item_Upgrade0/Label_Text"));
+		GameRun.Tap(LEVEL + "Buttons/Button_Upgrade");
+		Assert.Equal(4500, SystemManager.GetCoinCount());
+		Assert.Single(SystemManager.GetPlayerData().expCards);
+		Assert.Equal("+", GameRun.Label(LEVEL + "Items/Item_Upgrade0/Label_Text"));
+	}
+
+	[Fact]
 	public void QualityRisesAtTheCapOnlyWithTheParts()
 	{
 		GameRun.StartToMainMenu(GameRun.NewDataPath());

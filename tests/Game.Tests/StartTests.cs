@@ -128,6 +128,9 @@ public class StartTests
 	{
 		GameRun.StartToMainMenu(GameRun.NewDataPath());
 		SystemManager.GetPlayerData().power = 3;
+		// The timer's minute tick shows 3; the purchase shows its 10 at once, before the next tick.
+		Engine.RunSeconds(60f);
+		Assert.Equal("3/10", GameRun.Label(TOP + "Power/Label_Number"));
 		GameRun.Tap(TOP + "Power/Button_Plus");
 		GameRun.Tap("Message_BuyPower(Clone)/Button_Buy");
 		Assert.Equal("10/10", GameRun.Label(TOP + "Power/Label_Number"));
