@@ -82,12 +82,12 @@ public class GuideTests
 		Assert.Equal("Tap Fire to shoot", GameRun.Label(POINT));
 		GameRun.Tap(HUD + "Button_Fire");
 		Assert.Equal(7, GuideManager.GetStep());
-		// Aimed away from the enemies the rounds go without a kill; Reload waits for 5 left.
+		// Held fire: Reload waits for 5 rounds left.
+		UICamera.Press(Engine.Find(HUD + "Button_Fire"), true);
 		while (GameRun.Label(BULLETS) != "5/25")
 		{
 			Assert.False(GameRun.IsShown(POINT));
-			Input.Drag(new Vector2(640, 300), new Vector2(640, 400), 1);
-			GameRun.Tap(HUD + "Button_Fire");
+			Engine.RunFrames(1);
 		}
 		Engine.RunSeconds(2f);
 		Assert.Equal("Tap Reload to fill the gun", GameRun.Label(POINT));
@@ -97,7 +97,6 @@ public class GuideTests
 		Assert.False(GameRun.IsShown(POINT));
 		Assert.Equal(1f, Time.timeScale);
 
-		UICamera.Press(Engine.Find(HUD + "Button_Fire"), true);
 		while (GameConst.waveIndex < 2)
 		{
 			Engine.RunFrames(1);

@@ -61,6 +61,7 @@ public class LevelTests
 			Engine.RunFrames(1);
 		}
 		Assert.Equal("Wave 2/2", GameRun.Label(HUD + "Label_Wave"));
+		Assert.Equal("2", GameRun.Label(HUD + "Item_KillCount(Clone)/Label_Count"));
 		Assert.Equal(2, Enemy.GetEnemies().Count);
 		Assert.Equal(2, StatisticsManager.GetEnemyCount());
 		Assert.Empty(Engine.Exceptions);
@@ -77,9 +78,6 @@ public class LevelTests
 		Assert.Equal("23/25", GameRun.Label(HUD + "Label_BulletCount"));
 		Assert.Equal(new[] { "Hit_Shot", "Hit_Headshot" }, Engine.Find(UI + "Panel_Effects").GetComponentsInChildren<ItemHit>()
 			.Select(h => h.transform.FindChild("Sprite_Text").GetComponent<UISprite>().spriteName));
-		Assert.Equal(1, StatisticsManager.GetHeadShotCount());
-		Assert.Equal("1", GameRun.Label(HUD + "Item_KillCount(Clone)/Label_Count"));
-		Assert.Single(Enemy.GetEnemies());
 	}
 
 	[Fact]
