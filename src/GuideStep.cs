@@ -157,9 +157,13 @@ public class GuideStep
 	public static int GetLevelStart(int step)
 	{
 		GuideStep current = Get(step);
+		if (current == null || current.panel != null)
+		{
+			return step;
+		}
 		foreach (GuideStep guideStep in steps)
 		{
-			if (current != null && current.panel == null && guideStep.level == current.level)
+			if (guideStep.level == current.level)
 			{
 				return guideStep.step;
 			}
