@@ -33,7 +33,7 @@ public class ItemDamage : ItemBasic
 		// value from 40 to 59.
 		damage = UnityEngine.Random.Range (GameTools.Float2Int (damage) - 10, GameTools.Float2Int (damage) + 10);
 		
-		transform.localPosition = new Vector3 (UnityEngine.Random.Range (-RANGE_START.x, RANGE_START.y), UnityEngine.Random.Range (0F, RANGE_START.y), 0F);
+		transform.localPosition = new Vector3 (UnityEngine.Random.Range (-RANGE_START.x, RANGE_START.x), UnityEngine.Random.Range (0F, RANGE_START.y), 0F);
 		// The drift direction follows the side of the spawn point, so numbers spawned left of
 		// centre drift further left.
 		isLeft = transform.localPosition.x < 0;

@@ -118,10 +118,7 @@ public class ItemMap : ItemBasic
 			spriteTypeDrop.spriteName = typeDropName;
 			// A Try map keeps its type frame but hides the drop title while no trial weapon is
 			// active.
-			if(map.mapType == MapType.Try && !TryWeaponManager.IsTry())
-			{
-				spriteTypeDrop.gameObject.SetActive(false);
-			}
+			spriteTypeDrop.gameObject.SetActive(map.mapType != MapType.Try || TryWeaponManager.IsTry());
 		}
 		
 		// Arrow
@@ -156,6 +153,11 @@ public class ItemMap : ItemBasic
 		{
 			effectLock.gameObject.SetActive(false);
 		}	
+	}
+	
+	void OnDestroy()
+	{
+		SystemManager.GetInstance().onUpdateMap -= Show;
 	}
 	
 	private void OpenAnimation()

@@ -54,7 +54,19 @@ public class ItemMapArea : ItemBasic
 			
 			// For example 12 stars of 20 required shows "12/20".
 			labelStarCount.text = count + "/" + max;	
+			
+			// Reaching the threshold after init plays the open animation once.
+			if (IsUnlock())
+			{
+				markOpen = true;
+				OpenAnimation();
+			}
 		}
+	}
+	
+	void OnDestroy()
+	{
+		SystemManager.GetInstance().onUpdateMap -= Show;
 	}
 	
 	public void OnEnable()

@@ -180,7 +180,7 @@ public class LevelConst {
 
 		new string[]{LevelConditionType.HeadShot.ToString(), "3", "3Headshot", 
 			LevelConditionType.KillAll.ToString(), "0", "Destroy all enemies", 
-			LevelConditionType.HP.ToString(), "0.6", "HP more than65 %"},
+			LevelConditionType.HP.ToString(), "0.6", "HP more than60 %"},
 
 		new string[]{LevelConditionType.HeadShot.ToString(), "3", "3Headshot", 
 			LevelConditionType.Time.ToString(), "80", "80s to complete the mission", 
@@ -191,7 +191,7 @@ public class LevelConst {
 			LevelConditionType.Time.ToString(), "60", "60s to complete the mission"},
 
 		new string[]{LevelConditionType.KillAll.ToString(), "0", "Destroy all enemies", 
-			LevelConditionType.HP.ToString(), "0.5", "HP more than55 %", 
+			LevelConditionType.HP.ToString(), "0.5", "HP more than50 %", 
 			LevelConditionType.Time.ToString(), "80", "80s to complete the mission"},
 
 		new string[]{LevelConditionType.Time.ToString(), "70", "70s to complete the mission", 
@@ -219,10 +219,10 @@ public class LevelConst {
 			LevelConditionType.Time.ToString(), "80", "80s to complete the mission"},
 
 		new string[]{LevelConditionType.HeadShot.ToString(), "4", "4Headshot", 
-			LevelConditionType.HP.ToString(), "0.8", "HP more than85 %", 
+			LevelConditionType.HP.ToString(), "0.8", "HP more than80 %", 
 			LevelConditionType.KillAll.ToString(), "0", "Destroy all enemies"},
 
-		new string[]{LevelConditionType.HP.ToString(), "0.8", "HP more than85 %", 
+		new string[]{LevelConditionType.HP.ToString(), "0.8", "HP more than80 %", 
 			LevelConditionType.Time.ToString(), "80", "80s to complete the mission", 
 			LevelConditionType.HeadShot.ToString(), "4", "4Headshot"},
 
@@ -308,7 +308,7 @@ public class LevelConst {
 
 		new string[]{LevelConditionType.KillAll.ToString(), "0", "Destroy all enemies", 
 			LevelConditionType.HeadShot.ToString(), "4", "4Headshot", 
-			LevelConditionType.HP.ToString(), "0.8", "HP more than85 %"},
+			LevelConditionType.HP.ToString(), "0.8", "HP more than80 %"},
 
 		new string[]{LevelConditionType.HP.ToString(), "0.8", "HP more than80 %", 
 			LevelConditionType.Time.ToString(), "70", "70s to complete the mission", 

@@ -107,8 +107,8 @@ public class PanelGuide : MonoBehaviour
 		pointParentBoxCollider.enabled = text != string.Empty;
 		
 		Vector3 pos = target.transform.localPosition;
-		float targetHalfWidth = target.width / 2;
-		float targetHalfHeight = target.height / 2;
+		float targetHalfWidth = target.width / 2f;
+		float targetHalfHeight = target.height / 2f;
 
 		// Four dimming strips sit around the target's edges, offset by 0.5 so they overlap.
 		pointsBg[0].transform.localPosition = pos + new Vector3(targetHalfWidth + 0.5f, targetHalfHeight, 0);
@@ -171,6 +171,7 @@ public class PanelGuide : MonoBehaviour
 	public void ShowLock(float time)
 	{
 		lockParent.SetActive(true);
+		CancelInvoke("HideLock_Invoke");
 		
 		if (time > 0)
 		{

@@ -72,9 +72,9 @@ public class PanelInit : MonoBehaviour
 			realProgressValue = 1;
 		}
 
-		// The shown progress rises 0.01 per frame; after loading ends, Lerp by itself speeds it
-		// up, e.g. 0.5 becomes 0.75.
-		curProgressValue += 0.01f;
+		// The shown progress rises 0.01 per frame up to 1; after loading ends, Lerp by itself
+		// speeds it up, e.g. 0.5 becomes 0.75.
+		curProgressValue = Mathf.Min(curProgressValue + 0.01f, 1f);
 
 		if (curProgressValue < 1f && async.isDone)
 		{

@@ -80,9 +80,9 @@ public class PanelLoading : PanelBasic
 			realProgressValue = 1;
 		}
 		
-		// Same pacing as the start-up screen: 0.01 per frame, sped up by Lerp once the load is
-		// done.
-		curProgressValue += 0.01f;
+		// Same pacing as the start-up screen: 0.01 per frame up to 1, sped up by Lerp once the
+		// load is done.
+		curProgressValue = Mathf.Min(curProgressValue + 0.01f, 1f);
 		
 		if (curProgressValue < 1f && async.isDone)
 		{

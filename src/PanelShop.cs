@@ -214,7 +214,10 @@ public class PanelShop : PanelBasic
             infoArmor.SetActive(false);
             infoProp.SetActive(false);
             textureModel.enabled = false;
-            // The buttons and the unlock block keep their previous state on this path.
+            buttonBuy.gameObject.SetActive(false);
+            buttonEquip.gameObject.SetActive(false);
+            buttonUpgrade.gameObject.SetActive(false);
+            parentUnlock.gameObject.SetActive(false);
             return;
         }
         buttonBuy.gameObject.SetActive(!equipment.isGot && equipment.isUnlock);

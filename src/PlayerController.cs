@@ -428,13 +428,12 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public void ModelMove(bool isLeft)
     {
-        GameUIManager.GetInstance().UseTouch(false);
-
         Destination nextPointT = GetPoint(isLeft);
         PlayerManager.GetInstance().UpdateArrowView(nextPointT);
 
         if (nextPointT != null)
         {
+            GameUIManager.GetInstance().UseTouch(false);
             destinationPoint = nextPointT;
             ShowModel();
             StartMove();
@@ -729,7 +728,7 @@ public class PlayerController : MonoBehaviour
 
             // Only touches over an object tagged "UIBG" aim. If both touches hit the same object,
             // the first touch is used.
-            if (hoveredObjects[i].tag == "UIBG")
+            if (hoveredObjects[i] != null && hoveredObjects[i].tag == "UIBG")
             {
                 markIndex = i;
 

@@ -63,9 +63,8 @@ public class PlayerManager : MonoBehaviour
 
     public Vector3 CameraCenter()
     {
-        // The point passed is at twice the screen width and height, which is off-screen rather
-        // than the centre; the depth of 0 puts it on the camera's near side.
-        return GetMyCamera().ScreenToWorldPoint(new Vector3(Screen.width * 2, Screen.height * 2, 0));
+        // The depth of 0 puts the point on the camera's near side.
+        return GetMyCamera().ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
     }
 
     public static void CameraSolo(GameObject target)

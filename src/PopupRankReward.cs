@@ -25,7 +25,7 @@ public class PopupRankReward : PanelBasic
 		// Rewards are granted each time Init is called, so calling it twice adds them twice.
 		PropManager.AddRewards(data);
 		// Repositioning runs after items are created so the grid lays out the new children;
-		// Destroy is deferred to frame end, so the old children may still be counted here.
+		// Destroy is deferred to frame end, so the old children are hidden and the grid skips them.
 		root.GetComponent<UIGrid>().Reposition();
 	}
 
@@ -33,6 +33,7 @@ public class PopupRankReward : PanelBasic
 	{
 		foreach (Transform item in root.transform)
 		{
+			item.gameObject.SetActive(false);
 			GameObject.Destroy(item.gameObject);
 		}
 	}
